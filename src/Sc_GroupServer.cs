@@ -52,6 +52,7 @@ public class Sc_GroupServer : MonoBehaviour
         {
             if (internet)
             {
+                StartCoroutine(Ie_CheckState());
             }
         }
     }

@@ -2115,7 +2115,7 @@ public class Sc_ManagerHome : MonoBehaviour
     /// <summary>
     /// Only an 11-character entry is accepted. A shorter or longer one just outlines the field. If
     /// there is no connection, the number is not stored or sent and error 4 is shown. Otherwise the
-    /// number is saved to PhoneNum before SendPhoneMci, which is called with no argument.
+    /// number is saved to PhoneNum before SendPhoneFentaza, which is called with no argument.
     /// </summary>
     public void OkNumber(Text value)
     {
@@ -2136,7 +2136,7 @@ public class Sc_ManagerHome : MonoBehaviour
             PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: false);
             PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
             PlayerPrefs.SetString("PhoneNum", value.text);
-            Server.GetComponent<Sc_Server>().SendPhoneMci();
+            Server.GetComponent<Sc_Server>().SendPhoneFentaza();
         }
         else
         {
@@ -2166,7 +2166,7 @@ public class Sc_ManagerHome : MonoBehaviour
             PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: false);
             PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: false);
             PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
-            Server.GetComponent<Sc_Server>().SendCodeMci(int.Parse(value.text));
+            Server.GetComponent<Sc_Server>().SendCodeFentaza(int.Parse(value.text));
         }
         else
         {
