@@ -160,7 +160,7 @@ namespace TPuzzleExample
                 var b = scroll.bttn[i].transform;
                 Picture(b, "Frame");
                 Label(b, "Name");
-                Picture(b, "Play", Art("Play" + (i + 1)), false);
+                Picture(b, "Play" + (i + 1), Art("Play"), false);
                 Picture(Node(b, "Lock").transform, "Lock" + (i + 1), Art("Lock"), i >= 2);
                 Picture(b, "Records", Art("Records"), false);
             }
@@ -420,6 +420,9 @@ namespace TPuzzleExample
             var game = new GameObject("ManagerGame").AddComponent<Sc_ManagerGame>();
             game.speedMove = 10;
             game.Count_Pic = 10;
+            game.listShift = new List<GameObject>();
+            game.listShiftpos = new List<float>();
+            game.Pic = new GameObject[0];
             game.ParentPic = new GameObject("Board");
             game.table4 = Node(null, "table4", false);
             game.table5 = Node(null, "table5", false);

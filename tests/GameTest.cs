@@ -55,6 +55,12 @@ namespace TPuzzleTests
             return phone;
         }
 
+        static readonly System.Net.Http.HttpClient device = new System.Net.Http.HttpClient();
+
+        /// <summary>Another player's device asking the game server.</summary>
+        protected static string Request(string query)
+            => device.GetStringAsync("http://game.example/tpuzzle/tipuzzle.php?action=" + query).Result;
+
         protected static GameObject Find(string name) => GameObject.Find(name);
         protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
         protected static bool Shown(string name) => Find(name) != null;

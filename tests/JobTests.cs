@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TPuzzleTests
@@ -6,11 +8,111 @@ namespace TPuzzleTests
     public class LaunchTests : GameTest
     {
         [Fact]
-        public void FirstLaunchMakesTheProfile()
+        public void FirstLaunchMakesTheProfileAndASecondKeepsIt()
         {
+            int fabric = Fabric.Runtime.Fabric.InitializeCount;
             Launch();
             Assert.Equal(30, PlayerPrefs.GetInt("CountCoin"));
             Assert.Equal("Player", PlayerPrefs.GetString("Name"));
+            Assert.Equal(5, PlayerPrefs.GetInt("Character"));
+            Assert.Equal("true", PlayerPrefs.GetString("Mute"));
+            Assert.Equal("true", PlayerPrefs.GetString("1Pic1"));
+            Assert.Equal(fabric + 1, Fabric.Runtime.Fabric.InitializeCount);
+            Assert.True(Shown("PhonePage"));
+            PlayerPrefs.SetInt("CountCoin", 75);
+            Launch();
+            Assert.Equal(75, PlayerPrefs.GetInt("CountCoin"));
+            Assert.Equal("T Puzzle", TextOf("Title"));
+        }
+
+        [Fact]
+        public void ASubscriberLaunchSyncsWithTheServer()
+        {
+            string phone = Subscriber();
+            PlayerPrefs.SetInt("AddCoin", 20);
+            Launch();
+            Assert.Equal("30", TextOf("CoinText"));
+            Assert.Equal(0, PlayerPrefs.GetInt("AddCoin"));
+            Assert.Equal("1", PlayerPrefs.GetString("AccessMode") == "0" ? "1" : "0");
+            Assert.Equal(2, PlayerPrefs.GetInt("CountNewsUser"));
+            Assert.Contains("\"name\":\"Ali\"", Request("getscore&phone=" + phone));
+        }
+    }
+
+    public class SoundTests : GameTest
+    {
+        [Fact]
+        public void MuteSilencesTheGameAndUnmuteBringsItBack()
+        {
+            Launch();
+            Do("click \"Manager Home\" ExitPanelNumber");
+            Engine.Sounds.Clear();
+            Do("click \"Manager Home\" mute");
+            Assert.Equal("false", PlayerPrefs.GetString("Mute"));
+            Assert.Equal("spr_mute0", SpriteOf("btn_Mute"));
+            Assert.Equal(new[] { "btn" }, Engine.Sounds);
+            Do("click \"Manager Home\" Btn_Help");
+            Assert.Equal(new[] { "btn" }, Engine.Sounds);
+            Do("click \"Manager Home\" muteScore");
+            Assert.Equal("true", PlayerPrefs.GetString("Mute"));
+            Assert.Equal("spr_mute1", SpriteOf("btn_Mute1"));
+            Do("click \"Manager Home\" ClkChangeMute");
+            Assert.Equal("false", PlayerPrefs.GetString("Mute"));
+            Assert.Equal("spr_mute0", SpriteOf("btn_Mute1"));
+        }
+
+        [Fact]
+        public void TheGameSceneMuteButtonFollowsTheSetting()
+        {
+            PlayerPrefs.SetString("Name", "Ali");
+            PlayerPrefs.SetString("Mute", "false");
+            PlayerPrefs.SetString("1Pic1", "false");
+            Launch();
+            Do("click \"Manager Home\" ClkPic_1");
+            Engine.Run(0.5f);
+            Assert.Equal("spr_mute0", SpriteOf("Btn_Mute"));
+            Do("click ManagerGame Mute");
+            Assert.Equal("true", PlayerPrefs.GetString("Mute"));
+            Assert.Equal("spr_mute1", SpriteOf("Btn_Mute"));
+        }
+    }
+
+    public class CarouselTests : GameTest
+    {
+        [Fact]
+        public void TheCarouselSnapsLocksAndJumps()
+        {
+            PlayerPrefs.SetString("Name", "Ali");
+            PlayerPrefs.SetString("MciGame", "True");
+            PlayerPrefs.SetInt("NumPuzzle", 8);
+            Launch();
+            var scroll = Find("ScrollControl").GetComponent<ScrollManager>();
+            Assert.False(Shown("Lock10"));
+            Assert.True(Shown("Lock11"));
+            Assert.False(Shown("BtnStartImage"));
+            Assert.True(Shown("BtnEndImage"));
+            Do("drag ScrollControl -700");
+            Assert.Equal(2, scroll.level);
+            Assert.True(Shown("Play2"));
+            Do("click ScrollControl BtnEndImage");
+            Engine.Run(8);
+            Assert.Equal(10, scroll.level);
+            Assert.True(Shown("BtnStartImage"));
+            Do("click ScrollControl BtnStartImage");
+            Engine.Run(8);
+            Assert.Equal(1, scroll.level);
+        }
+
+        [Fact]
+        public void WithoutTheSubscriptionOnePictureFewerIsOpen()
+        {
+            PlayerPrefs.SetString("Name", "Ali");
+            PlayerPrefs.SetString("MciGame", "False");
+            PlayerPrefs.SetInt("NumPuzzle", 3);
+            Launch();
+            Assert.False(Shown("Lock4"));
+            Assert.True(Shown("Lock5"));
+            Assert.False(Shown("BtnEndImage"));
         }
     }
 }
