@@ -177,6 +177,10 @@ namespace TPuzzleExample
             return grid;
         }
 
+        /// <summary>The cell the tutorial's pointer is on.</summary>
+        public static (int row, int col) Pointer()
+            => Cell(GameObject.Find("hand").transform.position, (int)Math.Round(Math.Sqrt(GameObject.Find("Board").transform.childCount)));
+
         /// <summary>A touch on the tile in that cell, while its collider is enabled.</summary>
         static string Tap(int row, int col)
         {
@@ -227,8 +231,7 @@ namespace TPuzzleExample
             if (grid != null)
             {
                 var hand = GameObject.Find("hand");
-                var pointed = hand != null ? Cell(hand.transform.position, grid.GetLength(0)) : (-1, -1);
-                sb.AppendLine("board:" + (hand != null ? " (pointer at " + pointed.Item1 + " " + pointed.Item2 + ")" : ""));
+                sb.AppendLine("board:" + (hand != null ? " (pointer at " + Pointer().row + " " + Pointer().col + ")" : ""));
                 for (int r = 0; r < grid.GetLength(0); r++)
                 {
                     for (int c = 0; c < grid.GetLength(1); c++)
