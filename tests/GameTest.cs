@@ -52,6 +52,7 @@ namespace TPuzzleTests
             PlayerPrefs.SetString("FentazaGame", "True");
             PlayerPrefs.SetString("PhoneNum", phone);
             PlayerPrefs.SetInt("CountCoin", coins);
+            Request("updatep&phone=" + phone + "&name=Ali&num_ch=5&addcoin=" + (coins - 30));
             return phone;
         }
 

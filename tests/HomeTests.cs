@@ -123,6 +123,7 @@ namespace TPuzzleTests
         public void AnAvatarIsChosenBoughtAndTheNameSaved()
         {
             string phone = Subscriber(1200);
+            PlayerPrefs.SetInt("Score", 99000);
             Launch();
             Do("click \"Manager Home\" Btn_Character");
             Do("click Manager_Character Click_Character 2");

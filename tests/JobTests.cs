@@ -28,14 +28,15 @@ namespace TPuzzleTests
         [Fact]
         public void ASubscriberLaunchSyncsWithTheServer()
         {
-            string phone = Subscriber();
-            PlayerPrefs.SetInt("AddCoin", 20);
+            string phone = Subscriber(50);
+            PlayerPrefs.SetInt("Score", 99500);
             Launch();
-            Assert.Equal("30", TextOf("CoinText"));
+            Assert.Equal("50", TextOf("CoinText"));
             Assert.Equal(0, PlayerPrefs.GetInt("AddCoin"));
-            Assert.Equal("1", PlayerPrefs.GetString("AccessMode") == "0" ? "1" : "0");
+            Assert.Equal("True", PlayerPrefs.GetString("FentazaGame"));
             Assert.Equal(2, PlayerPrefs.GetInt("CountNewsUser"));
-            Assert.Contains("\"name\":\"Ali\"", Request("getscore&phone=" + phone));
+            Assert.Contains("\"name\":\"Ali\",\"score\":\"99500\"", Request("getscore&phone=" + phone));
+            Assert.Contains("\"coin\":\"50\"", Request("getscore&phone=" + phone));
         }
     }
 

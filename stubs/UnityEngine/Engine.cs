@@ -24,7 +24,6 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
-        internal static readonly List<WWW> requests = new List<WWW>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static bool building;
         static string pendingLevel;
@@ -38,7 +37,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in objects) MarkDestroyed(go);
-            objects.Clear(); kept.Clear(); routines.Clear(); requests.Clear();
+            objects.Clear(); kept.Clear(); routines.Clear();
             Errors.Clear(); Log.Clear(); Sounds.Clear(); OpenedUrls.Clear();
             QuitRequested = false; pendingLevel = null; frame = 0; fixedTime = 0; keyDown = KeyCode.None;
             Time.time = 0; Time.deltaTime = 0;
@@ -72,7 +71,7 @@ namespace UnityEngine
             for (int i = 0; i < n && !QuitRequested; i++) Frame();
         }
 
-        /// <summary>One frame: FixedUpdate steps, Start, Update, finished requests, coroutines, end of frame.</summary>
+        /// <summary>One frame: FixedUpdate steps, Start, Update, coroutines, end of frame, a pending scene load.</summary>
         public static void Frame()
         {
             frame++;
@@ -90,8 +89,6 @@ namespace UnityEngine
                     Call(b, "Start");
                 }
             CallAll("Update", true);
-            foreach (var w in requests.ToList()) w.Finish();
-            requests.Clear();
             foreach (var r in routines.ToList())
             {
                 if (r.stopped || r.waitingFor is WaitForEndOfFrame) continue;

@@ -88,25 +88,20 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame { }
 
-    /// <summary>An HTTP GET through the standard proxy setting; text is "" on failure.</summary>
+    /// <summary>
+    /// An HTTP GET through the standard proxy setting; text is "" on failure. It finishes as it is
+    /// made, so requests reach the server in the order the scripts make them.
+    /// </summary>
     public class WWW : IDisposable
     {
         static readonly Lazy<HttpClient> client = new Lazy<HttpClient>(() => new HttpClient { Timeout = TimeSpan.FromSeconds(10) });
-        readonly System.Threading.Tasks.Task<byte[]> task;
         byte[] body;
         public string url { get; }
 
         public WWW(string url)
         {
             this.url = url;
-            task = client.Value.GetByteArrayAsync(url);
-            Engine.requests.Add(this);
-        }
-
-        internal void Finish()
-        {
-            if (body != null) return;
-            try { body = task.GetAwaiter().GetResult(); }
+            try { body = client.Value.GetByteArrayAsync(url).GetAwaiter().GetResult(); }
             catch (Exception) { body = Array.Empty<byte>(); }
         }
 

@@ -1,0 +1,144 @@
+using System.Linq;
+using TPuzzleExample;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace TPuzzleTests
+{
+    public class MessageTests : GameTest
+    {
+        [Fact]
+        public void ReadingANewsItemShowsItsPictureAndMarksItRead()
+        {
+            Subscriber();
+            Launch();
+            Assert.Equal(2, PlayerPrefs.GetInt("CountNewsUser"));
+            Do("click \"Manager Home\" Btn_Direct");
+            Engine.Run(0.5f);
+            Assert.False(Shown("News3"));
+            Assert.Equal(("1", "NewsUnread"), (Find("News1").transform.GetChild(0).GetComponent<Text>().text, SpriteOf("News1")));
+            Do("click ManagerDirect Clk_News 0");
+            Engine.Run(0.5f);
+            Assert.True(Shown("PanelAds"));
+            var picture = Find("AdsImage").GetComponent<Image>().sprite.texture;
+            Assert.Equal((4, 3), (picture.width, picture.height));
+            Assert.Equal(Find("News1").transform.GetChild(1).GetComponent<Text>().text, TextOf("Title"));
+            Assert.Equal(1, PlayerPrefs.GetInt("CountNewsUser"));
+            Assert.Equal("NewsRead", SpriteOf("News1"));
+            Do("key escape");
+            Assert.False(Shown("PanelAds"));
+            Do("click ManagerDirect Clk_News 0");
+            Engine.Run(0.5f);
+            Assert.Equal(1, PlayerPrefs.GetInt("CountNewsUser"));
+            Do("click ManagerDirect CloseAds");
+            Do("click \"Manager Home\" BackToHome");
+            Assert.Equal("1", TextOf("BadgeText"));
+        }
+    }
+
+    public class SignUpTests : GameTest
+    {
+        static string Status() => TextOf("ErrorText");
+
+        [Fact]
+        public void APhoneAndItsCodeSignThePlayerUp()
+        {
+            Launch();
+            Do("type PhoneText 0935");
+            Do("click \"Manager Home\" OkNumber PhoneText");
+            Assert.True(Find("PhoneInput").GetComponent<Outline>().enabled);
+            Do("type PhoneText 09350000001");
+            Do("click \"Manager Home\" OkNumber PhoneText");
+            Engine.Run(0.5f);
+            Assert.True(Shown("CodePage"));
+            Assert.Equal("09350000001", TextOf("NumberText"));
+            Do("type CodeText 12");
+            Do("click \"Manager Home\" OkCode CodeText");
+            Assert.True(Find("CodeInput").GetComponent<Outline>().enabled);
+            Do("type CodeText 1234");
+            Do("click \"Manager Home\" OkCode CodeText");
+            Engine.Run(0.5f);
+            Assert.Equal(System.Collections.Fa.faConvertLine("اشتراک برای این شماره فعال نشد"), Status());
+            Assert.Equal("False", PlayerPrefs.GetString("MciGame"));
+            Do("click \"Manager Home\" Backnumber");
+            Assert.True(Shown("CodePage"));
+
+            Server.MarkPaid("09350000001");
+            int tracked = com.adjust.sdk.Adjust.TrackedEvents.Count;
+            Do("click \"Manager Home\" BackToPhone");
+            Do("click \"Manager Home\" OkNumber PhoneText");
+            Engine.Run(0.5f);
+            Do("type CodeText " + Server.CodeFor("09350000001"));
+            Do("click \"Manager Home\" OkCode CodeText");
+            Engine.Run(0.5f);
+            Assert.Equal("True", PlayerPrefs.GetString("MciGame"));
+            Assert.StartsWith("Player", PlayerPrefs.GetString("Name"));
+            Assert.False(Shown("PanelNumber"));
+            Assert.Equal(tracked + 1, com.adjust.sdk.Adjust.TrackedEvents.Count);
+        }
+
+        [Fact]
+        public void WithoutAConnectionNothingIsSent()
+        {
+            Launch();
+            Do("net off");
+            Do("type PhoneText 09350000002");
+            Do("click \"Manager Home\" OkNumber PhoneText");
+            Assert.True(Shown("NoNet"));
+            Assert.Equal("0", PlayerPrefs.GetString("PhoneNum"));
+            Do("click \"Manager Home\" Backnumber");
+            Assert.True(Shown("PhonePage"));
+            Do("click \"Manager Home\" ExitPanelNumber");
+            Assert.False(Shown("PanelNumber"));
+            Do("click \"Manager Home\" Btn_Score");
+            Do("click \"Manager Home\" ShowScore_Week week");
+            Assert.True(Shown("IntroPage"));
+            Do("click \"Manager Home\" goToMci");
+            Assert.True(Shown("PhonePage"));
+        }
+    }
+
+    public class AccessTests : GameTest
+    {
+        [Fact]
+        public void AnOldVersionGetsTheUpdateNotice()
+        {
+            Subscriber();
+            Server.LatestVersion = 4;
+            try
+            {
+                Launch();
+                Assert.Equal("1", PlayerPrefs.GetString("AccessGame"));
+                Launch();
+                Assert.True(Shown("PanelUpdate"));
+                Assert.Equal(System.Collections.Fa.faConvertLine("نسخه جدید بازی آمده است"), TextOf("Text1"));
+                Assert.True(Shown("Close"));
+                Assert.False(Shown("Coin"));
+                Do("click \"Manager Home\" DownloadNewVersion");
+                Assert.Equal(new[] { "http://game.example/tpuzzle/download/4" }, Engine.OpenedUrls);
+                Do("click \"Manager Home\" ExitPanleVersion");
+                Assert.False(Shown("PanelUpdate"));
+                Assert.True(Shown("Coin"));
+            }
+            finally { Server.LatestVersion = 3; }
+        }
+
+        [Fact]
+        public void ALapsedSubscriptionGetsTheModeNotice()
+        {
+            Subscriber();
+            PlayerPrefs.SetString("PhoneNum", "09350009999");
+            Launch();
+            Assert.Equal("False", PlayerPrefs.GetString("FentazaGame"));
+            Launch();
+            Assert.True(Shown("PanelMode"));
+            Assert.Equal(System.Collections.Fa.faConvertLine("اشتراک شما فعال نیست"), TextOf("Text1"));
+            Do("click \"Manager Home\" JoinMatchModel");
+            Assert.False(Shown("PanelMode"));
+            Assert.True(Shown("MemberPage"));
+            Launch();
+            Assert.False(Shown("PanelMode"));
+        }
+    }
+}
