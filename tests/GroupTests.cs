@@ -74,7 +74,7 @@ namespace TPuzzleTests
             Engine.Run(1);
             Assert.True(Shown("PanelScore"));
             Do("click \"Manager Home\" Btn_Group");
-            Engine.Run(0.5f);
+            Engine.Run(6);
             Assert.Equal((time / 60).ToString("00") + ":" + (time % 60).ToString("00"), Cell("Player1", 3));
             Do("drag GroupScroll " + (-500 * (6 - level)));
             Assert.Equal(6, Find("GroupScroll").GetComponent<Sc_ManagerGroup>().level);

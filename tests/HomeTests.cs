@@ -40,17 +40,18 @@ namespace TPuzzleTests
             {
                 Server.MarkPaid(phone);
                 Request("updatep&phone=" + phone + "&name=" + name + "&score=50&num_ch=2&addcoin=0&allcoin=70&ch=&ac={\"ac1\":\"1\"}");
-                Request("setpic&phone=" + phone + "&pic=1&time=20&move=" + move + "&timew=20&movew=" + move + "&timem=20&movem=" + move);
+                Request("setpic&phone=" + phone + "&pic=9&time=20&move=" + move + "&timew=20&movew=" + move + "&timem=20&movem=" + move);
             }
             Subscriber();
-            PlayerPrefs.SetInt("Score1Pic1", 90);
-            PlayerPrefs.SetInt("Move1Pic1", 80);
-            PlayerPrefs.SetInt("ScoreWeek1", 90);
-            PlayerPrefs.SetInt("MoveWeek1", 80);
-            PlayerPrefs.SetString("Update1", "yes");
+            PlayerPrefs.SetInt("Score1Pic9", 90);
+            PlayerPrefs.SetInt("Move1Pic9", 80);
+            PlayerPrefs.SetInt("ScoreWeek9", 90);
+            PlayerPrefs.SetInt("MoveWeek9", 80);
+            PlayerPrefs.SetString("Update9", "yes");
             Launch();
-            Assert.Equal("no", PlayerPrefs.GetString("Update1"));
+            Assert.Equal("no", PlayerPrefs.GetString("Update9"));
             Do("click \"Manager Home\" Btn_Score");
+            Do("drag ScoreScroll -4000");
             Do("click \"Manager Home\" ShowScore_Global global");
             Engine.Run(0.5f);
             Assert.Equal(("Cyrus", "00:20", "25"), (Row(1, 3), Row(1, 4), Row(1, 5)));
@@ -58,7 +59,7 @@ namespace TPuzzleTests
             Assert.Equal(("Ali", "01:30"), (Row(3, 3), Row(3, 4)));
             Assert.True(Find("Record3").transform.GetChild(0).gameObject.activeSelf);
             Assert.Equal("No Name", Row(4, 3));
-            Assert.Equal(20, PlayerPrefs.GetInt("ScoreGPic1"));
+            Assert.Equal(20, PlayerPrefs.GetInt("ScoreGPic9"));
             Do("click \"Manager Home\" ShowScore_Week week");
             Engine.Run(0.5f);
             Assert.Equal(("Ali", "01:30"), (Row(3, 3), Row(3, 4)));

@@ -79,6 +79,24 @@ namespace TPuzzleTests
         }
 
         [Fact]
+        public void SigningUpAgainRestoresTheSavedPlayer()
+        {
+            Server.MarkPaid("09350000003");
+            Request("updatep&phone=09350000003&name=Neda&score=340&num_ch=7&num_pic=6&addcoin=470&ch={\"ch4\":\"1\"}&ac={\"ac7\":\"1\"}");
+            Launch();
+            Do("type PhoneText 09350000003");
+            Do("click \"Manager Home\" OkNumber PhoneText");
+            Engine.Run(0.5f);
+            Do("type CodeText " + Server.CodeFor("09350000003"));
+            Do("click \"Manager Home\" OkCode CodeText");
+            Engine.Run(0.5f);
+            Assert.Equal(("Neda", 340, 7, 6, 500), (PlayerPrefs.GetString("Name"), PlayerPrefs.GetInt("Score"), PlayerPrefs.GetInt("Character"), PlayerPrefs.GetInt("NumPuzzle"), PlayerPrefs.GetInt("CountCoin")));
+            Assert.Equal((1, 0, 50), (PlayerPrefs.GetInt("LockCh4"), PlayerPrefs.GetInt("LockCh1"), PlayerPrefs.GetInt("AchivCount1")));
+            Assert.Equal("500", TextOf("CoinText"));
+            Assert.False(Shown("Lock7"));
+        }
+
+        [Fact]
         public void WithoutAConnectionNothingIsSent()
         {
             Launch();
