@@ -59,6 +59,19 @@ namespace TPuzzleExample
             return t;
         }
 
+        /// <summary>A notice: close button, avatar, two texts and its action.</summary>
+        static GameObject Notice(Transform canvas, string name, string action)
+        {
+            var panel = Node(canvas, name, false);
+            Node(panel.transform, "Frame");
+            Node(panel.transform, "Close");
+            Picture(panel.transform, "Avatar");
+            Label(panel.transform, "Text1");
+            Label(panel.transform, "Text2");
+            Node(panel.transform, action);
+            return panel;
+        }
+
         /// <summary>The profile card shared by both scenes.</summary>
         static GameObject DataUser(Transform canvas)
         {
@@ -345,22 +358,9 @@ namespace TPuzzleExample
             Node(home.PanelExit.transform, "No");
             Picture(home.PanelExit.transform, "Avatar");
 
-            home.PanelUpdate = Node(canvas, "PanelUpdate", false);
-            Node(home.PanelUpdate.transform, "Frame");
-            Node(home.PanelUpdate.transform, "Close");
-            Picture(home.PanelUpdate.transform, "Avatar");
-            Label(home.PanelUpdate.transform, "Text1");
-            Label(home.PanelUpdate.transform, "Text2");
-            Node(home.PanelUpdate.transform, "Download");
+            home.PanelUpdate = Notice(canvas, "PanelUpdate", "Download");
             Node(home.PanelUpdate.transform, "DownloadOnly");
-
-            home.PanelMode = Node(canvas, "PanelMode", false);
-            Node(home.PanelMode.transform, "Frame");
-            Node(home.PanelMode.transform, "Close");
-            Picture(home.PanelMode.transform, "Avatar");
-            Label(home.PanelMode.transform, "Text1");
-            Label(home.PanelMode.transform, "Text2");
-            Node(home.PanelMode.transform, "Join");
+            home.PanelMode = Notice(canvas, "PanelMode", "Join");
             home.PanelEndTest = Node(canvas, "PanelEndTest", false);
 
             // Subscription sign-up pages.

@@ -42,13 +42,21 @@ namespace TPuzzleTests
             Engine.Run(0.5f);
         }
 
+        /// <summary>A returning player's saved profile: the tutorial done and the achievement keys made.</summary>
+        protected static void Returning(string mci = "True")
+        {
+            PlayerPrefs.SetString("Name", "Ali");
+            PlayerPrefs.SetString("MciGame", mci);
+            PlayerPrefs.SetString("1Pic1", "false");
+            PlayerPrefs.SetInt("Achivment1", 0);
+        }
+
         /// <summary>A player who signed up earlier, on a phone the test marked subscribed.</summary>
         protected static string Subscriber(int coins = 30)
         {
             string phone = "0912" + (1000000 + ++phones);
             Server.MarkPaid(phone);
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetString("FentazaGame", "True");
             PlayerPrefs.SetString("PhoneNum", phone);
             PlayerPrefs.SetInt("CountCoin", coins);

@@ -13,8 +13,7 @@ namespace TPuzzleTests
         [Fact]
         public void LocalRecordsFollowTheRecordsCarousel()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetInt("Score1Pic1", 75);
             PlayerPrefs.SetInt("Move1Pic1", 40);
             PlayerPrefs.SetInt("Score1Pic2", 7);
@@ -97,11 +96,9 @@ namespace TPuzzleTests
         [Fact]
         public void TheOwnProfileCardShowsScoreCoinsAndBadges()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetInt("Score", 85);
             PlayerPrefs.SetInt("AllCoin", 70);
-            PlayerPrefs.SetInt("Achivment1", 0);
             PlayerPrefs.SetInt("AchivCount3", 5);
             PlayerPrefs.SetInt("AchivCount1", 120);
             Launch();
@@ -167,9 +164,7 @@ namespace TPuzzleTests
         [Fact]
         public void IconsOpenAtTheirThresholdsAndATapShowsProgress()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
-            PlayerPrefs.SetInt("Achivment1", 0);
+            Returning();
             PlayerPrefs.SetInt("AchivCount3", 5);
             PlayerPrefs.SetInt("AchivCount4", 4);
             PlayerPrefs.SetInt("AchivCount1", 100);

@@ -65,9 +65,8 @@ namespace TPuzzleTests
         [Fact]
         public void TheGameSceneMuteButtonFollowsTheSetting()
         {
-            PlayerPrefs.SetString("Name", "Ali");
+            Returning();
             PlayerPrefs.SetString("Mute", "false");
-            PlayerPrefs.SetString("1Pic1", "false");
             Launch();
             Do("click \"Manager Home\" ClkPic_1");
             Engine.Run(0.5f);
@@ -83,8 +82,7 @@ namespace TPuzzleTests
         [Fact]
         public void TheCarouselSnapsLocksAndJumps()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetInt("NumPuzzle", 8);
             Launch();
             var scroll = Find("ScrollControl").GetComponent<ScrollManager>();
@@ -107,8 +105,7 @@ namespace TPuzzleTests
         [Fact]
         public void WithoutTheSubscriptionOnePictureFewerIsOpen()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "False");
+            Returning("False");
             PlayerPrefs.SetInt("NumPuzzle", 3);
             Launch();
             Assert.False(Shown("Lock4"));

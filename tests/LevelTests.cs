@@ -10,9 +10,7 @@ namespace TPuzzleTests
         static string Open(string mci, int puzzles, int picture)
         {
             PlayerPrefs.Load(null);
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("1Pic1", "false");
-            PlayerPrefs.SetString("MciGame", mci);
+            Returning(mci);
             PlayerPrefs.SetInt("NumPuzzle", puzzles);
             Launch();
             if (picture > 1) Do("drag ScrollControl " + (-500 * (picture - 1)));
@@ -44,8 +42,7 @@ namespace TPuzzleTests
         [Fact]
         public void OnlyTheCentredPictureOpens()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             Launch();
             Do("click \"Manager Home\" ClkPic_2");
             Engine.Run(0.5f);
@@ -78,8 +75,7 @@ namespace TPuzzleTests
         [Fact]
         public void ATapSlidesTheRunTowardTheEmptyCellOnly()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("1Pic1", "false");
+            Returning();
             PlayerPrefs.SetString("Mute", "true");
             Launch();
             Do("click \"Manager Home\" ClkPic_1");

@@ -5,10 +5,9 @@ namespace TPuzzleTests
 {
     public class NavigationTests : GameTest
     {
-        static void Returning()
+        static void LaunchHome()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetInt("Character", 3);
             Launch();
         }
@@ -16,7 +15,7 @@ namespace TPuzzleTests
         [Fact]
         public void BackAndEscapeLeadHomeAndTheExitPrompt()
         {
-            Returning();
+            LaunchHome();
             Do("click \"Manager Home\" Btn_Character");
             Assert.True(Shown("menu2"));
             Do("click \"Manager Home\" BackToHome");
@@ -40,7 +39,7 @@ namespace TPuzzleTests
         [Fact]
         public void TheThirdDeleteWipesTheDataAndQuits()
         {
-            Returning();
+            LaunchHome();
             Do("click \"Manager Home\" DeleteData");
             Do("click \"Manager Home\" DeleteData");
             Assert.True(PlayerPrefs.HasKey("Name"));
@@ -56,8 +55,7 @@ namespace TPuzzleTests
         [Fact]
         public void HelpPagesShowOneTopicAndTheGroupPanelSwapsTheMenu()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetInt("Character", 2);
             Launch();
             Do("click \"Manager Home\" Btn_Help");
@@ -85,8 +83,7 @@ namespace TPuzzleTests
         [Fact]
         public void TheBackgroundAndCameraFollowTheTilt()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("1Pic1", "false");
+            Returning();
             Launch();
             var background = (RectTransform)Find("BackGround").transform;
             Do("tilt 1 0 0");
@@ -109,8 +106,7 @@ namespace TPuzzleTests
         [Fact]
         public void AnUnsubscribedPhonesUploadsAreRefusedAndKept()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", "True");
+            Returning();
             PlayerPrefs.SetString("FentazaGame", "True");
             PlayerPrefs.SetString("PhoneNum", "09350007777");
             PlayerPrefs.SetInt("Score1Pic4", 50);

@@ -60,8 +60,7 @@ namespace TPuzzleTests
         [Fact]
         public void TheLocalTopTenRanksByTimeThenMoves()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("1Pic1", "false");
+            Returning();
             Launch();
             var (time, moves) = WinPicture1();
             Assert.Equal(40, PlayerPrefs.GetInt("CountCoin"));

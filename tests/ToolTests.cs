@@ -10,9 +10,7 @@ namespace TPuzzleTests
     {
         static void OpenPicture1(string mci = "True", int puzzles = 0)
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("1Pic1", "false");
-            PlayerPrefs.SetString("MciGame", mci);
+            Returning(mci);
             PlayerPrefs.SetInt("NumPuzzle", puzzles);
             Launch();
             Do("click \"Manager Home\" ClkPic_1");
