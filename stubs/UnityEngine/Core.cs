@@ -42,7 +42,6 @@ namespace UnityEngine
             Engine.Register(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && !asset && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         /// <summary>The old property: reads activeInHierarchy, writes through SetActive.</summary>

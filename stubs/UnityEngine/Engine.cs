@@ -80,7 +80,7 @@ namespace UnityEngine
             while (fixedTime + 0.02f <= Time.time + 1e-5f)
             {
                 fixedTime += 0.02f;
-                CallAll("FixedUpdate", true);
+                CallAll("FixedUpdate");
             }
             foreach (var b in Behaviours())
                 if (b.awoken && !b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
@@ -88,14 +88,13 @@ namespace UnityEngine
                     b.started = true;
                     Call(b, "Start");
                 }
-            CallAll("Update", true);
+            CallAll("Update");
             foreach (var r in routines.ToList())
             {
                 if (r.stopped || r.waitingFor is WaitForEndOfFrame) continue;
                 bool ready = r.waitingFor switch
                 {
                     WaitForSeconds _ => Time.time + 1e-5f >= r.resumeAt,
-                    WWW w => w.isDone,
                     _ => r.setFrame < frame,
                 };
                 if (ready) Step(r);
@@ -166,10 +165,11 @@ namespace UnityEngine
             return list;
         }
 
-        static void CallAll(string method, bool startedOnly)
+        /// <summary>Calls a per-frame message on every started, enabled script of an active object.</summary>
+        static void CallAll(string method)
         {
             foreach (var b in Behaviours())
-                if (b.enabled && !b.destroyed && b.awoken && (b.started || !startedOnly) && b.gameObject.activeInHierarchy)
+                if (b.enabled && !b.destroyed && b.started && b.gameObject.activeInHierarchy)
                     Call(b, method);
         }
 

@@ -95,24 +95,20 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         static readonly Lazy<HttpClient> client = new Lazy<HttpClient>(() => new HttpClient { Timeout = TimeSpan.FromSeconds(10) });
-        byte[] body;
-        public string url { get; }
+        readonly byte[] body;
 
         public WWW(string url)
         {
-            this.url = url;
             try { body = client.Value.GetByteArrayAsync(url).GetAwaiter().GetResult(); }
             catch (Exception) { body = Array.Empty<byte>(); }
         }
 
-        public bool isDone => body != null;
-        public byte[] bytes => body ?? Array.Empty<byte>();
-        public string text => body == null ? "" : System.Text.Encoding.UTF8.GetString(body);
+        public string text => System.Text.Encoding.UTF8.GetString(body);
 
         /// <summary>Takes the image's size from its PNG header.</summary>
         public void LoadImageIntoTexture(Texture2D tex)
         {
-            byte[] b = bytes;
+            byte[] b = body;
             if (b.Length < 24) return;
             tex.width = b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19];
             tex.height = b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23];
