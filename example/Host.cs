@@ -54,7 +54,12 @@ namespace TPuzzleExample
         /// <summary>Runs one command line and returns what the player is told.</summary>
         public static string Execute(string line)
         {
-            var w = Words(line);
+            try { return Command(Words(line)); }
+            catch (Exception e) when (e is FormatException || e is ArgumentOutOfRangeException) { return Command(new List<string> { "help" }); }
+        }
+
+        static string Command(List<string> w)
+        {
             if (w.Count == 0) return "";
             string said;
             switch (w[0])
