@@ -32,7 +32,7 @@ namespace TPuzzleTests
         protected static string Do(string command)
         {
             string said = Host.Execute(command);
-            Assert.DoesNotContain("no ", said.Split(' ').First() == "no" ? said : "");
+            Assert.False(said.StartsWith("no "), said);
             return said;
         }
 
