@@ -300,7 +300,7 @@ public class PicLoad : MonoBehaviour
 
     /// <summary>
     /// Set false after the first toggle; only the first switch back to sound-on applies the extra
-    /// pause flip below.
+    /// pause flip below, which StopSound then sets again from the preference.
     /// </summary>
     bool f = true;
     /// <summary>
@@ -350,17 +350,16 @@ public class PicLoad : MonoBehaviour
             }
         }
 
-        // Flips AudioListener.pause on every toggle; with the one-time flip above, the pause state
-        // depends on the order of earlier toggles.
+        // Sets AudioListener.pause from the new "Mute" preference.
         StopSound();
     }
 
     /// <summary>
-    /// Toggles global pause rather than setting it, so each call reverses the previous one.
+    /// Pauses all sound while the "Mute" preference is anything but "true", and plays it otherwise.
     /// </summary>
     public void StopSound()
     {
-        AudioListener.pause = !AudioListener.pause;
+        AudioListener.pause = PlayerPrefs.GetString("Mute") != "true";
     }
 
     

@@ -60,9 +60,7 @@ public class Sc_ManagerDirect : MonoBehaviour {
             PanleBtn.transform.GetChild(count).gameObject.SetActive(true);
             count++;
         }
-        // Height uses Count/2 of the flat list, not the item count; for 6 strings (2 items) this
-        // gives 3 * (hnews + hgap).
-        gmParent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, (scoreList.Count/2 *hnews) + (scoreList.Count/2 * hgap));
+        gmParent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, (count *hnews) + (count * hgap));
         PanleBtn.transform.SetParent(gmParent.transform);
     }
     public void Clk_News(int n)

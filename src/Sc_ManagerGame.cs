@@ -248,15 +248,15 @@ public class Sc_ManagerGame : MonoBehaviour {
 	
 
 		
-		if(PlayerPrefs.GetInt("AchivCount3")==5){
+		if(PlayerPrefs.GetInt("AchivCount3")>=5){
 			PanelDataUser.transform.GetChild (7).transform.GetChild (1).transform.GetChild (0).GetComponent<Image> ().sprite =GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[0];
 		}
 		
-		if(PlayerPrefs.GetInt("AchivCount4")==5){
+		if(PlayerPrefs.GetInt("AchivCount4")>=5){
 			PanelDataUser.transform.GetChild (7).transform.GetChild (1).transform.GetChild (3).GetComponent<Image> ().sprite =GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[1];
 		}
 		
-		if(PlayerPrefs.GetInt("AchivCount2")==5){
+		if(PlayerPrefs.GetInt("AchivCount2")>=5){
 			PanelDataUser.transform.GetChild (7).transform.GetChild (1).transform.GetChild (6).GetComponent<Image> ().sprite =GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[2];
 		}
 		
@@ -368,32 +368,7 @@ public class Sc_ManagerGame : MonoBehaviour {
 		score = "";
 		move="";
 		score = "Pic" + PlayerPrefs.GetInt ("PicStart");
-		if (PlayerPrefs.GetInt ("Score1" + score) == 0) {
-			BestTime.text = "00:00";
-		} else {
-
-			int n = PlayerPrefs.GetInt ("Score1" + score);
-			if (n<60) {
-				move="00:"+n;
-			}else if(n>=60){
-				int m = n / 60;
-				int d = n % 60;
-				if(m<10){
-					move="0"+m+":";
-					if(d<10){
-						move=move+"0"+d;
-					}else{
-						move=move+""+d;
-					}
-				}
-			}
-			if(n==0){
-				move="00:00";
-			}
-				
-
-			BestTime.text = move;
-		}
+		BestTime.text = convertinttoTime ("" + PlayerPrefs.GetInt ("Score1" + score));
 		BestMove.text = PlayerPrefs.GetInt ("Move1" + score).ToString ();
 	}
 	void F_ShowArray(){
@@ -1769,9 +1744,6 @@ public class Sc_ManagerGame : MonoBehaviour {
 		}
 		btnHelp.SetActive (false);
 		
-		// Reached only on a solved board. The server is asked for its best score for this picture
-		// before the local record update.
-		GameObject.Find ("Server").GetComponent<Sc_Server> ().GetScoreAsServerBestUSer (PlayerPrefs.GetInt ("PicStart"));
 		clk_pause = false;
 		clk_show=false;
 		// Stops the clock and timer rotation. This must happen before the fade and Win coroutines
@@ -1830,7 +1802,9 @@ public class Sc_ManagerGame : MonoBehaviour {
 		}else{
 			ShowAc ();
 		}
-
+		// Reached only on a solved board. The server is asked for its best score for this picture
+		// after the local record update, so that best includes this run.
+		GameObject.Find ("Server").GetComponent<Sc_Server> ().GetScoreAsServerBestUSer (PlayerPrefs.GetInt ("PicStart"));
 
 		
 		
@@ -1947,10 +1921,9 @@ public class Sc_ManagerGame : MonoBehaviour {
 	}
 	/// <summary>
 	/// Group records per stage: a lower time wins, and an equal time wins only with fewer moves. A
-	/// stored 0 means no record yet. The decrement has the same reason as in CheckScore.
+	/// stored 0 means no record yet. CheckScore has already taken off TimeGame's extra tick.
 	/// </summary>
 	void CheckScoreGroup(){
-		time--;
 		int n = PlayerPrefs.GetInt ("UpGroup");
 		if (PlayerPrefs.GetInt ("ScoreGroup"+n) == 0) {
 			PlayerPrefs.SetInt("ScoreGroup"+n, time);

@@ -2281,9 +2281,10 @@ public class Sc_ManagerHome : MonoBehaviour
     public void OkInsert_Start()
     {
         PlayerPrefs.SetString("MciGame", "True");
+        PlayerPrefs.SetString("FentazaGame", "True");
         CheckMci();
-        GameObject.Find("ScrollControl").GetComponent<ScrollManager>().CheckLockPuzzle();
-        GameObject.Find("ScrollControl").GetComponent<ScrollManager>().CheckbottunMoveImage();
+        scrollm.GetComponent<ScrollManager>().CheckLockPuzzle();
+        scrollm.GetComponent<ScrollManager>().CheckbottunMoveImage();
         PanelNumber.transform.GetChild(7).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
         GameObject.Find("Server").GetComponent<Sc_Server>().GetCountNews();
         ChangeImageUSer();
