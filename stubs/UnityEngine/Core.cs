@@ -187,6 +187,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string method;
         internal object waitingFor;
         internal float resumeAt;
         internal int setFrame;
@@ -201,13 +202,17 @@ namespace UnityEngine
         {
             MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine((IEnumerator)m.Invoke(this, args));
+            Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, args));
+            if (c != null) c.method = methodName;
+            return c;
         }
+        /// <summary>Stops this script's coroutines that were started by that name.</summary>
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class UnityException : Exception
+    class UnityException : Exception
     {
         public UnityException(string message) : base(message) { }
     }

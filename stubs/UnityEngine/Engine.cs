@@ -15,11 +15,10 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         /// <summary>Exceptions thrown by callbacks and coroutines, and errors logged, as Unity's console shows them.</summary>
         public static readonly List<string> Errors = new List<string>();
-        public static readonly List<string> Log = new List<string>();
         public static readonly List<string> Sounds = new List<string>();
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;
-        public static float FrameTime = 1f / 30f;
+        const float FrameTime = 1f / 30f;
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
@@ -38,7 +37,7 @@ namespace UnityEngine
         {
             foreach (var go in objects) MarkDestroyed(go);
             objects.Clear(); kept.Clear(); routines.Clear();
-            Errors.Clear(); Log.Clear(); Sounds.Clear(); OpenedUrls.Clear();
+            Errors.Clear(); Sounds.Clear(); OpenedUrls.Clear();
             QuitRequested = false; pendingLevel = null; frame = 0; fixedTime = 0; keyDown = KeyCode.None;
             Time.time = 0; Time.deltaTime = 0;
             Input.acceleration = Vector3.zero;
@@ -213,7 +212,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
+                Errors.Add("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             var r = new Coroutine { owner = owner, routine = routine };
@@ -232,10 +231,10 @@ namespace UnityEngine
             if (r.waitingFor is WaitForSeconds w) r.resumeAt = Time.time + w.seconds;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
+        internal static void StopCoroutines(MonoBehaviour owner, string method = null)
         {
             foreach (var r in routines)
-                if (r.owner == owner) r.stopped = true;
+                if (r.owner == owner && (method == null || r.method == method)) r.stopped = true;
         }
 
         internal static void KeepOnLoad(Object target)

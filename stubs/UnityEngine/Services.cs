@@ -30,12 +30,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Engine.Log.Add(Convert.ToString(message));
-            if (Engine.Log.Count > 500) Engine.Log.RemoveAt(0);
-        }
-        public static void LogError(object message) => Engine.Errors.Add(Convert.ToString(message));
+        /// <summary>Unity's console; nothing here reads it.</summary>
+        public static void Log(object message) { }
     }
 
     public static class Application
@@ -54,7 +50,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         static bool changed;
-        public static string FilePath;
+        static string FilePath;
 
         public static int GetInt(string key) => values.TryGetValue(key, out var v) && v is int i ? i : 0;
         public static string GetString(string key) => values.TryGetValue(key, out var v) && v is string s ? s : "";
