@@ -58,9 +58,9 @@ namespace GameServer
         public TimeSpan MatchLength = TimeSpan.FromDays(1);
         public int Port { get; }
 
-        public Server(int port = 0)
+        public Server()
         {
-            listener = new TcpListener(IPAddress.Loopback, port);
+            listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             AddNews("به بازی خوش آمدید", "1405/09/22");
@@ -68,16 +68,11 @@ namespace GameServer
             Task.Run(Accept);
         }
 
-        public static void Main(string[] args)
-        {
-            int port = args.Length > 1 && args[0] == "--port" ? int.Parse(args[1]) : 0;
-            using var server = new Server(port);
-            Console.WriteLine("game server stand-in on http://127.0.0.1:" + server.Port + "/ ; set http_proxy to it; Enter stops it");
-            Console.ReadLine();
-        }
-
         /// <summary>Marks a phone subscribed: only a caller in this process can, as a test does.</summary>
         public void MarkPaid(string phone) { lock (gate) paid.Add(phone); }
+
+        /// <summary>The owner ends a phone's subscription, again only from this process.</summary>
+        public void EndSubscription(string phone) { lock (gate) paid.Remove(phone); }
 
         /// <summary>The sign-up code that would reach the phone by text message.</summary>
         public string CodeFor(string phone) { lock (gate) return codes.TryGetValue(phone, out var c) ? c : null; }
