@@ -29,6 +29,8 @@ namespace System.Collections
         static bool JoinsNext(char c) => letters.TryGetValue(c, out var l) && l.count == 4;
         static bool JoinsPrevious(char c) => letters.TryGetValue(c, out var l) && l.count > 1;
         static bool RightToLeft(char c) => (c >= '\u0600' && c <= '\u06FF') || (c >= '\uFB50' && c <= '\uFEFF');
+        /// <summary>A letter or digit of either direction; a space or punctuation is not.</summary>
+        static bool Strong(char c) => RightToLeft(c) || char.IsLetterOrDigit(c);
 
         /// <summary>Each line converted on its own, kept in order and joined by "\n".</summary>
         public static string faConvert(string text)
@@ -38,7 +40,11 @@ namespace System.Collections
             return string.Join("\n", lines);
         }
 
-        /// <summary>Shapes the letters, then reverses them while each run of other characters keeps its order.</summary>
+        /// <summary>
+        /// Shapes the letters (lam before alef becomes the lam-alef ligature), then lays the line out
+        /// right to left: a number or Latin run keeps its order, and a space or punctuation takes the
+        /// right-to-left direction unless it stands between two such runs.
+        /// </summary>
         public static string faConvertLine(string line)
         {
             var shaped = new StringBuilder(line.Length);
@@ -47,18 +53,31 @@ namespace System.Collections
                 char c = line[i];
                 if (!letters.TryGetValue(c, out var l)) { shaped.Append(c); continue; }
                 bool before = i > 0 && JoinsNext(line[i - 1]) && JoinsPrevious(c);
+                if (c == '\u0644' && i + 1 < line.Length && line[i + 1] == '\u0627')
+                {
+                    shaped.Append(before ? '\uFEFC' : '\uFEFB');
+                    i++;
+                    continue;
+                }
                 bool after = i + 1 < line.Length && l.count == 4 && JoinsPrevious(line[i + 1]);
                 int offset = before && after ? 3 : after ? 2 : before ? 1 : 0;
                 shaped.Append((char)(l.form + Math.Min(offset, l.count - 1)));
+            }
+            var rtl = new bool[shaped.Length];
+            for (int i = 0; i < shaped.Length; i++)
+            {
+                int p = i, n = i;
+                while (p >= 0 && !Strong(shaped[p])) p--;
+                while (n < shaped.Length && !Strong(shaped[n])) n++;
+                rtl[i] = p < 0 || n == shaped.Length || RightToLeft(shaped[p]) || RightToLeft(shaped[n]);
             }
             var result = new StringBuilder(line.Length);
             int end = shaped.Length;
             while (end > 0)
             {
                 int start = end - 1;
-                bool rtl = RightToLeft(shaped[start]);
-                while (start > 0 && RightToLeft(shaped[start - 1]) == rtl) start--;
-                if (rtl)
+                while (start > 0 && rtl[start - 1] == rtl[end - 1]) start--;
+                if (rtl[end - 1])
                     for (int k = end - 1; k >= start; k--) result.Append(shaped[k]);
                 else
                     result.Append(shaped, start, end - start);
