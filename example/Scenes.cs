@@ -15,6 +15,22 @@ namespace TPuzzleExample
             Engine.Scenes["Scene_Game"] = BuildGame;
         }
 
+        /// <summary>The handlers the scenes' buttons and input fields call, by the object they name: all that a tap reaches.</summary>
+        public static readonly Dictionary<string, string[]> Buttons = new Dictionary<string, string[]>
+        {
+            ["Manager Home"] = ("ExitPanleVersion ExitPanleMode DownloadNewVersion BuyCoin ExitBuyCoin ClkCoin ClosePanelExit QuitGame mute muteScore DeleteData " +
+                "Btn_record Btn_Direct Btn_Character Btn_Help Btn_ShowHelpPanel Btn_ExitHelpPanel BtnCharacter2 Btn_Achivment Btn_Score ShowScore_Local ShowScore_Week " +
+                "ShowScore_Month ShowScore_Global ClkChangeMute BackToHome Btn_Group EditEndTxName Btn_ExitPanelDataUser SentToServerIDUser HelpGame JoinTPuzzle JoinMci " +
+                "goToMci OkNumber OkCode Backnumber BackToPhone ExitPanelNumber JoinMatchModel ClkPic_1 ClkPic_2 ClkPic_3 ClkPic_4 ClkPic_5 ClkPic_6 ClkPic_7 ClkPic_8 " +
+                "ClkPic_9 ClkPic_10 ClkPic_11 ClkPic_12 ClkPic_13 ClkPic_14 ClkPic_15 ClkPic_16 ClkPic_17 ClkPic_18 ClkPic_19 ClkPic_20 ClkPic_21 ClkPic_22 ClkPic_23 ClkPic_24 ClkPic_25").Split(' '),
+            ["ScrollControl"] = new[] { "BtnStartImage", "BtnEndImage" },
+            ["Manager_Score"] = new[] { "ShowRank", "ClkJoin", "ClkPlay" },
+            ["Manager_Character"] = new[] { "Click_Character", "Click_Lock", "CheckName", "Clk_Save" },
+            ["Manager_Achivment"] = new[] { "Clk_Achive" },
+            ["ManagerDirect"] = new[] { "Clk_News", "CloseAds" },
+            ["ManagerGame"] = "ClkCoin Btn_ExitPanelDataUser Mute Pause F_HomeMenu F_LoadHome F_Refresh F_Refresh2 F_NextLevel F_ShowPic F_ShowPicBack Btn_ShowHelpPanel Btn_ExitHelpPanel".Split(' '),
+        };
+
         static GameObject Node(Transform parent, string name, bool active = true)
         {
             var go = new GameObject(name);
@@ -44,7 +60,7 @@ namespace TPuzzleExample
             while (parent.childCount < count) Node(parent, parent.name + "_" + parent.childCount);
         }
 
-        public static Sprite Art(string name) => new Sprite { name = name };
+        static Sprite Art(string name) => new Sprite { name = name };
         static Sprite[] Arts(string name, int count)
         {
             var list = new Sprite[count];
@@ -105,7 +121,7 @@ namespace TPuzzleExample
             return (panel, buttons, (RectTransform)Node(parent, name + "Center").transform);
         }
 
-        public static void BuildHome()
+        static void BuildHome()
         {
             var picGame = new GameObject("PicGame");
             var load = picGame.AddComponent<PicLoad>();
@@ -241,6 +257,8 @@ namespace TPuzzleExample
             home.PanelJoinGroup = Node(home.PanelScore.transform, "PanelJoinGroup");
             var join = home.PanelJoinGroup.transform;
             match.lockmatch = Arts("lockmatch", 2);
+            match.pic = new Sprite[25];
+            for (int i = 0; i < 25; i++) match.pic[i] = Art("Pic" + (i + 1));
             match.Btn = new[] { Picture(join, "BtnJoin", match.lockmatch[1]).gameObject, null };
             match.PanelNeed = Node(join, "PanelNeed", false);
             match.txneedscore = Label(match.PanelNeed.transform, "NeedScore");
@@ -263,8 +281,6 @@ namespace TPuzzleExample
             Label(me, "MyRank");
             Label(me, "MyScore");
             match.Btn[1] = Picture(home.PanelScore.transform, "BtnGroup", match.lockmatch[1]).gameObject;
-            Node(home.PanelScore.transform, "TabAll");
-            Node(home.PanelScore.transform, "TabWeek");
 
             home.PanelGroup = Node(canvas, "PanelGroup", false);
             var group = Node(home.PanelGroup.transform, "GroupScroll").AddComponent<Sc_ManagerGroup>();
@@ -413,7 +429,7 @@ namespace TPuzzleExample
             home.PanelDataUser = DataUser(canvas);
         }
 
-        public static void BuildGame()
+        static void BuildGame()
         {
             new GameObject("Main Camera").AddComponent<Sc_Camera>();
             new GameObject("Puzzle").AddComponent<Sc_Puzzle>();

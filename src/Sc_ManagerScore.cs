@@ -19,6 +19,7 @@ public class Sc_ManagerScore : MonoBehaviour
     public GameObject[] Btn;
     public GameObject BtnPlay;
     public Sprite[] lockmatch;
+    public Sprite[] pic;//the 25 pictures, for the group carousel
     public GameObject MessageNoWifi;
     public GameObject PanelNeed;
     public Text txneedscore;
@@ -48,9 +49,13 @@ public class Sc_ManagerScore : MonoBehaviour
         connect.GetComponent<Sc_Connection>().Dot_Stop();
         connect.GetComponent<Sc_Connection>().Dot_Start();
         if (period == "week")
+        {
             GameObject.Find("GroupServer").GetComponent<Sc_GroupServer>().GetScoreWeekAsServer();
+        }
         else
+        {
             GameObject.Find("GroupServer").GetComponent<Sc_GroupServer>().GetScoreAsServer();
+        }
     }
 
     /// <summary>
@@ -64,22 +69,40 @@ public class Sc_ManagerScore : MonoBehaviour
         int num = 0;
         for (int i = 0; i < 10; i++)
         {
-            Transform row = panelname.transform.GetChild(i);
-            bool empty = score[num].Replace("\"", "") == "No Name";
-            int avatar = int.Parse(score[num + 2].Replace("\"", ""));
-            row.GetChild(0).GetComponent<Text>().text = empty ? "" : score[num].Replace("\"", "");
-            row.GetChild(1).GetComponent<Text>().text = empty ? "" : score[num + 1].Replace("\"", "");
-            row.GetChild(2).GetComponent<Image>().enabled = avatar >= 0;
-            if (avatar >= 0)
-                row.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[avatar];
+            if (score[num].Replace("\"", "") == "No Name")
+            {
+                panelname.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = "";
+                panelname.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = "";
+                panelname.transform.GetChild(i).GetChild(4).GetComponent<Text>().text = "";
+            }
+            else
+            {
+                panelname.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = score[num].Replace("\"", "");
+                panelname.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = score[num + 1].Replace("\"", "");
+                panelname.transform.GetChild(i).GetChild(4).GetComponent<Text>().text = score[num + 12].Replace("\"", "");
+            }
+            if (int.Parse(score[num + 2].Replace("\"", "")) >= 0)
+            {
+                panelname.transform.GetChild(i).GetChild(2).GetComponent<Image>().enabled = true;
+                panelname.transform.GetChild(i).GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[num + 2].Replace("\"", ""))];
+            }
+            else
+            {
+                panelname.transform.GetChild(i).GetChild(2).GetComponent<Image>().enabled = false;
+            }
             for (int j = 0; j < 9; j++)
             {
                 // Badge j is unlocked with sprite j % 3 and locked with 3 + j % 3, as in the profile grid.
-                int open = score[num + 3 + j].Replace("\"", "") == "1" ? 0 : 3;
-                row.GetChild(3).GetChild(j).GetComponent<Image>().enabled = !empty;
-                row.GetChild(3).GetChild(j).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[open + j % 3];
+                panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().enabled = score[num].Replace("\"", "") != "No Name";
+                if (score[num + 3 + j].Replace("\"", "") == "1")
+                {
+                    panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[j % 3];
+                }
+                else
+                {
+                    panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[3 + j % 3];
+                }
             }
-            row.GetChild(4).GetComponent<Text>().text = empty ? "" : score[num + 12].Replace("\"", "");
             num += 13;
         }
         panelname.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = score[num].Replace("\"", "");
@@ -93,10 +116,18 @@ public class Sc_ManagerScore : MonoBehaviour
     /// </summary>
     public void EndTime()
     {
-        string state = PlayerPrefs.GetString("StateGroup");
-        Btn[0].GetComponent<Image>().sprite = lockmatch[state == "StartMatch" ? 1 : 0];
-        Btn[1].GetComponent<Image>().sprite = lockmatch[state == "No" ? 1 : 0];
-        BtnPlay.GetComponent<Image>().sprite = lockmatch[state == "StartMatch" ? 0 : 1];
+        Btn[0].GetComponent<Image>().sprite = lockmatch[0];
+        Btn[1].GetComponent<Image>().sprite = lockmatch[0];
+        BtnPlay.GetComponent<Image>().sprite = lockmatch[1];
+        if (PlayerPrefs.GetString("StateGroup") == "StartMatch")
+        {
+            Btn[0].GetComponent<Image>().sprite = lockmatch[1];
+            BtnPlay.GetComponent<Image>().sprite = lockmatch[0];
+        }
+        else if (PlayerPrefs.GetString("StateGroup") == "No")
+        {
+            Btn[1].GetComponent<Image>().sprite = lockmatch[1];
+        }
     }
 
     /// <summary>
@@ -110,16 +141,15 @@ public class Sc_ManagerScore : MonoBehaviour
         {
             return;
         }
-        Sc_ManagerHome home = GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>();
         if (PlayerPrefs.GetInt("CountCoin") >= 50)
         {
-            home.PanelBuy.transform.GetChild(3).GetComponent<Text>().text = Fa.faConvertLine("حاضری ۰۵ تا سکه بدی؟");
-            home.PanelBuy.transform.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
-            home.PanelBuy.transform.GetChild(6).GetComponent<Text>().text = "1";
-            home.textup = home.txsubject.text;
-            home.Coin.SetActive(false);
-            home.PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(false);
-            home.PanelBuy.SetActive(true);
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().PanelBuy.transform.GetChild(3).GetComponent<Text>().text = Fa.faConvertLine("حاضری ۰۵ تا سکه بدی؟");
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().PanelBuy.transform.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().PanelBuy.transform.GetChild(6).GetComponent<Text>().text = "1";
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().textup = GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().txsubject.text;
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().Coin.SetActive(false);
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(false);
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().PanelBuy.SetActive(true);
         }
         else
         {
@@ -178,9 +208,7 @@ public class Sc_ManagerScore : MonoBehaviour
     {
         for (int i = 0; i < 5; i++)
         {
-            Sprite spr = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.one / 2);
-            spr.name = "Pic" + PlayerPrefs.GetInt("GroupPic" + (i + 1));
-            managerGroup.bttn[i].transform.GetChild(0).GetComponent<Image>().sprite = spr;
+            managerGroup.bttn[i].transform.GetChild(0).GetComponent<Image>().sprite = pic[PlayerPrefs.GetInt("GroupPic" + (i + 1)) - 1];
         }
     }
 
@@ -199,7 +227,7 @@ public class Sc_ManagerScore : MonoBehaviour
 
     /// <summary>
     /// Eight entries a player: id, name, avatar, time, move, totalTime, totalMove, total. The row
-    /// whose id is yourId is marked.
+    /// whose id is yourId is marked; its picture's time and moves are shown.
     /// </summary>
     public void ShowRecord(List<string> record, int yourId)
     {
@@ -207,45 +235,43 @@ public class Sc_ManagerScore : MonoBehaviour
         yourid = yourId;
         connectrecord.GetComponent<Sc_Connection>().Dot_Stop();
         connectrecord.SetActive(false);
-        FillRecord(false);
+        for (int i = 0; i < panelnamerecord.transform.childCount; i++)
+        {
+            panelnamerecord.transform.GetChild(i).gameObject.SetActive(i * 8 < records.Count);
+            if (i * 8 < records.Count)
+            {
+                panelnamerecord.transform.GetChild(i).GetChild(0).gameObject.SetActive(records[i * 8].Replace("\"", "") == yourid.ToString());
+                panelnamerecord.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = records[i * 8 + 1].Replace("\"", "");
+                panelnamerecord.transform.GetChild(i).GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(records[i * 8 + 2].Replace("\"", ""))];
+                panelnamerecord.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = ConvertTime(int.Parse(records[i * 8 + 3].Replace("\"", "")));
+                panelnamerecord.transform.GetChild(i).GetChild(4).GetComponent<Text>().text = records[i * 8 + 4].Replace("\"", "");
+                panelnamerecord.transform.GetChild(i).GetChild(5).GetComponent<Text>().text = "";
+            }
+        }
         panelnamerecord.SetActive(true);
     }
 
     /// <summary>
-    /// The carousel's sixth place: the last records list with its totals.
+    /// The carousel's sixth place: the rows of the last records list show the totals instead.
     /// </summary>
     public void ShowTotal()
     {
-        FillRecord(true);
-    }
-
-    void FillRecord(bool total)
-    {
-        for (int i = 0; i < panelnamerecord.transform.childCount; i++)
+        for (int i = 0; i * 8 < records.Count && i < panelnamerecord.transform.childCount; i++)
         {
-            Transform row = panelnamerecord.transform.GetChild(i);
-            int num = i * 8;
-            row.gameObject.SetActive(num < records.Count);
-            if (num >= records.Count)
-            {
-                continue;
-            }
-            row.GetChild(0).gameObject.SetActive(records[num].Replace("\"", "") == yourid.ToString());
-            row.GetChild(1).GetComponent<Text>().text = records[num + 1].Replace("\"", "");
-            row.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(records[num + 2].Replace("\"", ""))];
-            row.GetChild(3).GetComponent<Text>().text = ConvertTime(int.Parse(records[num + (total ? 5 : 3)].Replace("\"", "")));
-            row.GetChild(4).GetComponent<Text>().text = records[num + (total ? 6 : 4)].Replace("\"", "");
-            row.GetChild(5).GetComponent<Text>().text = total ? records[num + 7].Replace("\"", "") : "";
+            panelnamerecord.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = ConvertTime(int.Parse(records[i * 8 + 5].Replace("\"", "")));
+            panelnamerecord.transform.GetChild(i).GetChild(4).GetComponent<Text>().text = records[i * 8 + 6].Replace("\"", "");
+            panelnamerecord.transform.GetChild(i).GetChild(5).GetComponent<Text>().text = records[i * 8 + 7].Replace("\"", "");
         }
     }
 
     /// <summary>
-    /// The time left in the match, counting down each second; at zero the match is over.
+    /// The time left in the match, counting down each second; at zero the match is over. Only the
+    /// timer restarts: the not-enough-coins note still closes.
     /// </summary>
     public void ShowTimer(int seconds)
     {
-        StopAllCoroutines();
-        StartCoroutine(Ie_Timer(seconds));
+        StopCoroutine("Ie_Timer");
+        StartCoroutine("Ie_Timer", seconds);
     }
 
     IEnumerator Ie_Timer(int seconds)
@@ -258,7 +284,7 @@ public class Sc_ManagerScore : MonoBehaviour
             yield break;
         }
         yield return new WaitForSeconds(1);
-        StartCoroutine(Ie_Timer(seconds - 1));
+        StartCoroutine("Ie_Timer", seconds - 1);
     }
 
     /// <summary>
