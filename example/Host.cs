@@ -105,9 +105,11 @@ namespace TPuzzleExample
 
         static GameObject FindAny(string name) => GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(o => o.name == name);
 
-        /// <summary>A UI button: calls the public method of a script on the named, visible object.</summary>
+        /// <summary>A UI button: calls the handler a scene's button names on the named, visible object.</summary>
         static string Click(string objectName, string method, string argument)
         {
+            if (!Scenes.Buttons.TryGetValue(objectName, out var handlers) || !handlers.Contains(method))
+                return "no button calls " + method + " on " + objectName;
             var go = GameObject.Find(objectName);
             if (go == null) return "no visible object " + objectName;
             foreach (var script in go.GetComponents<MonoBehaviour>())
@@ -213,7 +215,7 @@ namespace TPuzzleExample
         }
 
         /// <summary>What the screen shows, with the sounds, addresses and errors since the last look.</summary>
-        public static string Show()
+        static string Show()
         {
             var sb = new StringBuilder();
             sb.AppendLine("scene: " + Application.loadedLevelName);
