@@ -29,10 +29,11 @@ namespace TPuzzleTests
 
         public void Dispose() => Assert.Empty(Engine.Errors);
 
+        /// <summary>A player's command; a refused or unknown one fails the test.</summary>
         protected static string Do(string command)
         {
             string said = Host.Execute(command);
-            Assert.False(said.StartsWith("no "), said);
+            Assert.False(said.StartsWith("no ") || said.StartsWith("commands:"), said);
             return said;
         }
 
@@ -42,26 +43,50 @@ namespace TPuzzleTests
             Engine.Run(0.5f);
         }
 
-        /// <summary>A returning player's saved profile: the tutorial done and the achievement keys made.</summary>
-        protected static void Returning(string mci = "True")
+        /// <summary>A player back for another launch: the first launch made the profile, and picture 1 was opened once, which ends its tutorial.</summary>
+        protected static void Returning()
         {
-            PlayerPrefs.SetString("Name", "Ali");
-            PlayerPrefs.SetString("MciGame", mci);
-            PlayerPrefs.SetString("1Pic1", "false");
-            PlayerPrefs.SetInt("Achivment1", 0);
+            Launch();
+            Do("click \"Manager Home\" ExitPanelNumber");
+            Do("click \"Manager Home\" ClkPic_1");
+            Engine.Run(0.5f);
+            Do("key escape");
+            Engine.Run(0.5f);
         }
 
-        /// <summary>A player who signed up earlier, on a phone the test marked subscribed.</summary>
-        protected static string Subscriber(int coins = 30)
+        /// <summary>
+        /// A player who signed up earlier: the server's owner marked the phone paid, the server kept
+        /// the player (Ali, with these coins and pictures), and the sign-up pages bring it back.
+        /// </summary>
+        protected static string Subscriber(int coins = 30, int puzzles = 0)
         {
             string phone = "0912" + (1000000 + ++phones);
             Server.MarkPaid(phone);
-            Returning();
-            PlayerPrefs.SetString("FentazaGame", "True");
-            PlayerPrefs.SetString("PhoneNum", phone);
-            PlayerPrefs.SetInt("CountCoin", coins);
-            Request("updatep&phone=" + phone + "&name=Ali&num_ch=5&addcoin=" + (coins - 30));
+            Request("updatep&phone=" + phone + "&name=Ali&num_ch=5&num_pic=" + puzzles + "&addcoin=" + (coins - 30));
+            Launch();
+            SignUp(phone);
             return phone;
+        }
+
+        /// <summary>The sign-up pages: the phone, then the code the server texts to it.</summary>
+        protected static void SignUp(string phone)
+        {
+            Do("type PhoneText " + phone);
+            Do("click \"Manager Home\" OkNumber PhoneText");
+            Engine.Run(0.5f);
+            Do("type CodeText " + Server.CodeFor(phone));
+            Do("click \"Manager Home\" OkCode CodeText");
+            Engine.Run(0.5f);
+        }
+
+        /// <summary>Taps the board whole, one slide at a time.</summary>
+        protected static void SolveBoard()
+        {
+            foreach (var (row, col) in Solver.Solve(Host.Board()))
+            {
+                Assert.Equal("", Do("tap " + row + " " + col));
+                Engine.Run(0.25f);
+            }
         }
 
         static readonly System.Net.Http.HttpClient device = new System.Net.Http.HttpClient();

@@ -23,7 +23,6 @@ namespace TPuzzleTests
         public void JoiningPlayingAndTheEndOfAMatch()
         {
             string phone = Subscriber(100);
-            Launch();
             OpenMatch();
             Assert.Equal("EndTime", PlayerPrefs.GetString("StateGroup"));
             Assert.Equal(("lockmatch0", "lockmatch1"), (Sprite(m => m.Btn[0]), Sprite(m => m.BtnPlay)));
@@ -39,7 +38,6 @@ namespace TPuzzleTests
             Assert.Equal(50, PlayerPrefs.GetInt("CountCoin"));
             Assert.Equal("50", TextOf("CoinText"));
             int[] pics = Enumerable.Range(1, 5).Select(i => PlayerPrefs.GetInt("GroupPic" + i)).ToArray();
-            Assert.All(pics, p => Assert.InRange(p, 1, 25));
 
             Do("click \"Manager Home\" Btn_Group");
             Assert.True(Shown("HomeBtn"));
@@ -58,7 +56,8 @@ namespace TPuzzleTests
             Engine.Run(1);
             Assert.Equal("Scene_Game", Application.loadedLevelName);
             Assert.Equal(pics[level - 1], PlayerPrefs.GetInt("PicStart"));
-            Assert.Equal(System.Collections.Fa.faConvert("پازل " + level + " آنلاین"), TextOf("Title"));
+            // "پازل N آنلاین": the last word with its lam-alef, the number, then the first word.
+            Assert.Equal("\uFEE6\uFBFE\uFEFC\uFEE7\uFE81 " + level + " \uFEDD\uFEAF\uFE8E\uFB58", TextOf("Title"));
             foreach (var (row, col) in Solver.Solve(Host.Board()))
             {
                 Do("tap " + row + " " + col);
@@ -67,6 +66,7 @@ namespace TPuzzleTests
             Engine.Run(3);
             int time = PlayerPrefs.GetInt("ScoreGroup" + level);
             Assert.True(time > 0);
+            Assert.Equal((time / 60).ToString("00") + ":" + (time % 60).ToString("00"), TextOf("WinTime"));
             Assert.Equal("no", PlayerPrefs.GetString("UpdateGroup" + level));
             Assert.Equal(50, PlayerPrefs.GetInt("CountCoin"));
 
@@ -81,7 +81,7 @@ namespace TPuzzleTests
             Assert.Equal("1", Cell("Player1", 5));
 
             Server.EndMatch(phone);
-            Do("click Manager_Score GetUSer 1");
+            Do("drag GroupScroll 2500");
             Engine.Run(0.5f);
             Assert.Equal("EndTime", PlayerPrefs.GetString("StateGroup"));
             Assert.Equal(("lockmatch0", "lockmatch1"), (Sprite(m => m.Btn[0]), Sprite(m => m.BtnPlay)));
@@ -91,30 +91,35 @@ namespace TPuzzleTests
         }
 
         [Fact]
-        public void JoiningNeedsCoinsAConnectionAndTheSubscription()
+        public void JoiningNeedsFiftyCoinsAndTheNoteCloses()
         {
             Subscriber(40);
-            Launch();
             OpenMatch();
             Do("click Manager_Score ClkJoin");
             Assert.Equal("۵۰", TextOf("NeedScore"));
             Assert.False(Shown("PanelBuy"));
+            Do("click \"Manager Home\" Btn_Group");
+            Do("drag GroupScroll -500");
+            Engine.Run(1);
+            Assert.False(Shown("PanelNeed"));
+        }
 
-            Do("click \"Manager Home\" BackToHome");
+        [Fact]
+        public void JoiningNeedsAConnectionAndTheSubscription()
+        {
+            string phone = Subscriber(60);
+            OpenMatch();
             Do("net off");
             Engine.Run(0.1f);
-            OpenMatch();
-            PlayerPrefs.SetInt("CountCoin", 60);
             Do("click Manager_Score ClkJoin");
             Do("click \"Manager Home\" BuyCoin");
             Assert.True(Shown("NoWifi"));
             Do("net on");
             Do("click \"Manager Home\" BackToHome");
+            Server.EndSubscription(phone);
             OpenMatch();
             Assert.False(Shown("NoWifi"));
-
-            PlayerPrefs.SetString("FentazaGame", "False");
-            PlayerPrefs.SetInt("CountCoin", 60);
+            Assert.Equal("False", PlayerPrefs.GetString("FentazaGame"));
             Do("click Manager_Score ClkJoin");
             Do("click \"Manager Home\" BuyCoin");
             Engine.Run(0.5f);

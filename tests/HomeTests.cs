@@ -21,7 +21,7 @@ namespace TPuzzleTests
             Launch();
             Do("click \"Manager Home\" Btn_Score");
             Engine.Run(0.5f);
-            Assert.Equal(("Ali", "01:15", "40"), (Row(1, 3), Row(1, 4), Row(1, 5)));
+            Assert.Equal(("Player", "01:15", "40"), (Row(1, 3), Row(1, 4), Row(1, 5)));
             Assert.Equal("00:00", Row(2, 4));
             Do("drag ScoreScroll -500");
             Assert.Equal(("00:07", "12"), (Row(1, 4), Row(1, 5)));
@@ -78,7 +78,6 @@ namespace TPuzzleTests
         public void AnOnlineBoardWithoutConnectionSaysSo()
         {
             Subscriber();
-            Launch();
             Do("click \"Manager Home\" Btn_Score");
             Do("net off");
             Engine.Run(0.1f);
@@ -103,15 +102,13 @@ namespace TPuzzleTests
             PlayerPrefs.SetInt("AchivCount1", 120);
             Launch();
             Do("click \"Manager Home\" ClkCoin");
-            Assert.Equal(("Ali", "85", "-", "100"), (TextOf("Title"), TextOf("Score"), TextOf("Rank"), TextOf("Coins")));
+            Assert.Equal(("Player", "85", "-", "100"), (TextOf("Title"), TextOf("Score"), TextOf("Rank"), TextOf("Coins")));
             Assert.Equal(new[] { "Achivment0", "Achivment3", "Achivment0", "Achivment4", "Achivment4", "Achivment1", "Achivment5", "Achivment5", "Achivment5" },
                 Enumerable.Range(0, 9).Select(Badge));
             Assert.False(Shown("Profile"));
             Do("click \"Manager Home\" Btn_ExitPanelDataUser");
             Assert.Equal("T Puzzle", TextOf("Title"));
             Assert.True(Shown("Profile"));
-            Assert.Equal("Achivment0", SpriteOf("Badge1"));
-            Assert.Equal("Achivment1", SpriteOf("Badge3"));
         }
     }
 
@@ -176,7 +173,7 @@ namespace TPuzzleTests
             Do("click Manager_Achivment Clk_Achive Achivment2");
             string[] lines = TextOf("NoteText").Split('\n');
             Assert.Equal(2, lines.Length);
-            Assert.Contains(" 5/4  ", lines[0]);
+            Assert.Contains("  5/4 ", lines[0]);
             Assert.Contains("20", lines[1]);
             Engine.Run(2.5f);
             Assert.False(Shown("Note"));

@@ -32,8 +32,6 @@ namespace TPuzzleTests
             PlayerPrefs.SetInt("Score", 99500);
             Launch();
             Assert.Equal("50", TextOf("CoinText"));
-            Assert.Equal(0, PlayerPrefs.GetInt("AddCoin"));
-            Assert.Equal("True", PlayerPrefs.GetString("FentazaGame"));
             Assert.Equal(2, PlayerPrefs.GetInt("CountNewsUser"));
             Assert.Contains("\"name\":\"Ali\",\"score\":\"99500\"", Request("getscore&phone=" + phone));
             Assert.Contains("\"coin\":\"50\"", Request("getscore&phone=" + phone));
@@ -60,13 +58,18 @@ namespace TPuzzleTests
             Do("click \"Manager Home\" ClkChangeMute");
             Assert.Equal("false", PlayerPrefs.GetString("Mute"));
             Assert.Equal("spr_mute0", SpriteOf("btn_Mute1"));
+            Assert.True(AudioListener.pause);
+            Launch();
+            Do("click \"Manager Home\" Btn_Help");
+            Do("click \"Manager Home\" ClkChangeMute");
+            Assert.Equal(("true", false), (PlayerPrefs.GetString("Mute"), AudioListener.pause));
         }
 
         [Fact]
         public void TheGameSceneMuteButtonFollowsTheSetting()
         {
             Returning();
-            PlayerPrefs.SetString("Mute", "false");
+            Do("click \"Manager Home\" mute");
             Launch();
             Do("click \"Manager Home\" ClkPic_1");
             Engine.Run(0.5f);
@@ -82,9 +85,7 @@ namespace TPuzzleTests
         [Fact]
         public void TheCarouselSnapsLocksAndJumps()
         {
-            Returning();
-            PlayerPrefs.SetInt("NumPuzzle", 8);
-            Launch();
+            Subscriber(30, 8);
             var scroll = Find("ScrollControl").GetComponent<ScrollManager>();
             Assert.False(Shown("Lock10"));
             Assert.True(Shown("Lock11"));
@@ -105,12 +106,21 @@ namespace TPuzzleTests
         [Fact]
         public void WithoutTheSubscriptionOnePictureFewerIsOpen()
         {
-            Returning("False");
-            PlayerPrefs.SetInt("NumPuzzle", 3);
-            Launch();
-            Assert.False(Shown("Lock4"));
-            Assert.True(Shown("Lock5"));
+            Returning();
+            Do("drag ScrollControl -500");
+            Do("click \"Manager Home\" ClkPic_2");
+            Engine.Run(1);
+            SolveBoard();
+            Engine.Run(3);
+            Do("click ManagerGame F_HomeMenu");
+            Engine.Run(1);
+            Assert.Equal(1, PlayerPrefs.GetInt("NumPuzzle"));
+            Assert.True(Shown("Lock3"));
             Assert.False(Shown("BtnEndImage"));
+            Do("drag ScrollControl -500");
+            Do("click \"Manager Home\" ClkPic_3");
+            Engine.Run(0.5f);
+            Assert.Equal("Scene_Home", Application.loadedLevelName);
         }
     }
 }

@@ -7,13 +7,9 @@ namespace TPuzzleTests
 {
     public class OpenLevelTests : GameTest
     {
-        static string Open(string mci, int puzzles, int picture)
+        static string Open(int picture)
         {
-            PlayerPrefs.Load(null);
-            Returning(mci);
-            PlayerPrefs.SetInt("NumPuzzle", puzzles);
-            Launch();
-            if (picture > 1) Do("drag ScrollControl " + (-500 * (picture - 1)));
+            Do("drag ScrollControl " + (-500 * (picture - 1)));
             Do("click \"Manager Home\" ClkPic_" + picture);
             Engine.Run(0.5f);
             return Application.loadedLevelName;
@@ -22,43 +18,46 @@ namespace TPuzzleTests
         [Fact]
         public void APictureOpensItsLevelWithItsTitle()
         {
-            Assert.Equal("Scene_Game", Open("True", 0, 2));
-            // "مرحله 2": the shaped letters reversed, the number run before them.
-            Assert.Equal(" 2\uFEEA\uFEE0\uFEA3\uFEAE\uFEE3", TextOf("Title"));
+            Returning();
+            Assert.Equal("Scene_Game", Open(2));
+            // "مرحله 2": the number, a space, then the shaped letters reversed.
+            Assert.Equal("2 \uFEEA\uFEE0\uFEA3\uFEAE\uFEE3", TextOf("Title"));
             Assert.Equal(2, PlayerPrefs.GetInt("PicStart"));
             Assert.Equal(4, Host.Board().GetLength(0));
         }
 
         [Fact]
-        public void UnlockRulesFollowTheSubscription()
+        public void ASubscriberOpensUpToTwoPicturesPastTheWonOnes()
         {
-            Assert.Equal("Scene_Home", Open("False", 1, 3));
-            Assert.Equal("Scene_Game", Open("False", 2, 3));
-            Assert.Equal("Scene_Game", Open("True", 1, 3));
-            Assert.Equal("Scene_Home", Open("True", 3, 6));
-            Assert.Equal("Scene_Home", Open("Other", 20, 3));
+            Subscriber(30, 3);
+            Assert.Equal("Scene_Game", Open(5));
+            Launch();
+            Assert.Equal("Scene_Home", Open(6));
         }
 
         [Fact]
         public void OnlyTheCentredPictureOpens()
         {
             Returning();
-            Launch();
             Do("click \"Manager Home\" ClkPic_2");
             Engine.Run(0.5f);
             Assert.Equal("Scene_Home", Application.loadedLevelName);
         }
 
         [Fact]
-        public void TheLastTwoPicturesHaveBiggerBoards()
+        public void TheLastTwoPicturesHaveBiggerBoardsAndTheLastEndsTheRun()
         {
-            Assert.Equal("Scene_Home", Open("True", 22, 25));
-            Assert.Equal("Scene_Game", Open("True", 23, 25));
-            Assert.Equal(6, Host.Board().GetLength(0));
-            Assert.Equal("Scene_Game", Open("True", 22, 24));
+            Subscriber(30, 23);
+            Assert.Equal("Scene_Game", Open(24));
             var board = Host.Board();
             Assert.Equal(5, board.GetLength(0));
             Assert.Equal(Enumerable.Range(0, 25), board.Cast<int>().OrderBy(x => x));
+            Do("click ManagerGame F_NextLevel");
+            Engine.Run(0.5f);
+            Assert.Equal((25, 6), (PlayerPrefs.GetInt("PicStart"), Host.Board().GetLength(0)));
+            Do("click ManagerGame F_NextLevel");
+            Engine.Run(0.5f);
+            Assert.Equal("Scene_Home", Application.loadedLevelName);
         }
     }
 
@@ -76,10 +75,11 @@ namespace TPuzzleTests
         public void ATapSlidesTheRunTowardTheEmptyCellOnly()
         {
             Returning();
-            PlayerPrefs.SetString("Mute", "true");
+            PlayerPrefs.SetInt("Score1Pic1", 605);
             Launch();
             Do("click \"Manager Home\" ClkPic_1");
             Engine.Run(1);
+            Assert.Equal("10:05", TextOf("BestTime"));
             var before = Host.Board();
             var (br, bc) = Blank(before);
             int r = (br + 1) % 4, c = (bc + 1) % 4;

@@ -55,18 +55,19 @@ namespace TPuzzleTests
         [Fact]
         public void HelpPagesShowOneTopicAndTheGroupPanelSwapsTheMenu()
         {
-            Returning();
-            PlayerPrefs.SetInt("Character", 2);
-            Launch();
+            Subscriber();
             Do("click \"Manager Home\" Btn_Help");
-            Assert.Equal("Character2", SpriteOf("HelpAvatar1"));
+            Assert.Equal("Character5", SpriteOf("HelpAvatar1"));
             Assert.Equal(-700f, Find("HelpContent").transform.localPosition.y);
             Do("click \"Manager Home\" Btn_ShowHelpPanel Ac");
             Assert.True(Shown("HelpAc"));
             Assert.False(Shown("Coin"));
             Do("click \"Manager Home\" Btn_ShowHelpPanel Ma");
             Assert.Equal((false, true, false), (Shown("HelpAc"), Shown("HelpMa"), Shown("HelpMaEnd")));
-            PlayerPrefs.SetString("StateGroup", "EndTime");
+            Do("click \"Manager Home\" Btn_ExitHelpPanel");
+            Do("click \"Manager Home\" Btn_record");
+            Engine.Run(0.5f);
+            Do("click \"Manager Home\" Btn_Help");
             Do("click \"Manager Home\" Btn_ShowHelpPanel Ma");
             Assert.Equal((true, false), (Shown("HelpMaEnd"), Shown("HelpMa")));
             Do("click \"Manager Home\" Btn_ExitHelpPanel");
@@ -84,7 +85,6 @@ namespace TPuzzleTests
         public void TheBackgroundAndCameraFollowTheTilt()
         {
             Returning();
-            Launch();
             var background = (RectTransform)Find("BackGround").transform;
             Do("tilt 1 0 0");
             Do("wait 1");
@@ -104,20 +104,19 @@ namespace TPuzzleTests
     public class UnpaidTests : GameTest
     {
         [Fact]
-        public void AnUnsubscribedPhonesUploadsAreRefusedAndKept()
+        public void AWinAfterTheSubscriptionEndsIsKeptForLater()
         {
-            Returning();
-            PlayerPrefs.SetString("FentazaGame", "True");
-            PlayerPrefs.SetString("PhoneNum", "09350007777");
-            PlayerPrefs.SetInt("Score1Pic4", 50);
-            PlayerPrefs.SetInt("ScoreWeek4", 50);
-            PlayerPrefs.SetString("Update4", "yes");
-            PlayerPrefs.SetString("updateuser", "yes");
-            Launch();
+            string phone = Subscriber();
+            Server.EndSubscription(phone);
+            Do("drag ScrollControl -500");
+            Do("click \"Manager Home\" ClkPic_2");
+            Engine.Run(1);
+            SolveBoard();
+            Engine.Run(3);
             Assert.Equal("False", PlayerPrefs.GetString("FentazaGame"));
-            Assert.Equal(("yes", 50), (PlayerPrefs.GetString("Update4"), PlayerPrefs.GetInt("ScoreWeek4")));
-            Assert.Equal("yes", PlayerPrefs.GetString("updateuser"));
-            Assert.DoesNotContain("\"score\":\"50\"", Request("getpicrecord&phone=09350007777&pic=4"));
+            Assert.Equal(("yes", "yes"), (PlayerPrefs.GetString("Update2"), PlayerPrefs.GetString("updateuser")));
+            Assert.True(PlayerPrefs.GetInt("ScoreWeek2") > 0);
+            Assert.EndsWith("\"rank\":[]}", Request("getpicrecord&phone=" + phone + "&pic=2"));
         }
     }
 }

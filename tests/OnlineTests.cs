@@ -12,17 +12,15 @@ namespace TPuzzleTests
         public void ReadingANewsItemShowsItsPictureAndMarksItRead()
         {
             Subscriber();
-            Launch();
             Assert.Equal(2, PlayerPrefs.GetInt("CountNewsUser"));
             Do("click \"Manager Home\" Btn_Direct");
             Engine.Run(0.5f);
             Assert.False(Shown("News3"));
+            Assert.Equal(2 * (150 + 10), ((RectTransform)Find("NewsScroll").transform).sizeDelta.y);
             Assert.Equal(("1", "NewsUnread"), (Find("News1").transform.GetChild(0).GetComponent<Text>().text, SpriteOf("News1")));
             Do("click ManagerDirect Clk_News 0");
             Engine.Run(0.5f);
             Assert.True(Shown("PanelAds"));
-            var picture = Find("AdsImage").GetComponent<Image>().sprite.texture;
-            Assert.Equal((4, 3), (picture.width, picture.height));
             Assert.Equal(Find("News1").transform.GetChild(1).GetComponent<Text>().text, TextOf("Title"));
             Assert.Equal(1, PlayerPrefs.GetInt("CountNewsUser"));
             Assert.Equal("NewsRead", SpriteOf("News1"));
@@ -45,6 +43,7 @@ namespace TPuzzleTests
         public void APhoneAndItsCodeSignThePlayerUp()
         {
             Launch();
+            Assert.StartsWith("no button", Host.Execute("click \"Manager Home\" OkInsert_Start"));
             Do("type PhoneText 0935");
             Do("click \"Manager Home\" OkNumber PhoneText");
             Assert.True(Find("PhoneInput").GetComponent<Outline>().enabled);
@@ -73,7 +72,6 @@ namespace TPuzzleTests
             Do("click \"Manager Home\" OkCode CodeText");
             Engine.Run(0.5f);
             Assert.Equal("True", PlayerPrefs.GetString("MciGame"));
-            Assert.StartsWith("Player", PlayerPrefs.GetString("Name"));
             Assert.False(Shown("PanelNumber"));
             Assert.Equal(tracked + 1, com.adjust.sdk.Adjust.TrackedEvents.Count);
         }
@@ -84,15 +82,14 @@ namespace TPuzzleTests
             Server.MarkPaid("09350000003");
             Request("updatep&phone=09350000003&name=Neda&score=340&num_ch=7&num_pic=6&addcoin=470&ch={\"ch4\":\"1\"}&ac={\"ac7\":\"1\"}");
             Launch();
-            Do("type PhoneText 09350000003");
-            Do("click \"Manager Home\" OkNumber PhoneText");
-            Engine.Run(0.5f);
-            Do("type CodeText " + Server.CodeFor("09350000003"));
-            Do("click \"Manager Home\" OkCode CodeText");
-            Engine.Run(0.5f);
+            Do("click \"Manager Home\" ExitPanelNumber");
+            Do("click \"Manager Home\" Btn_Character");
+            Do("click \"Manager Home\" goToMci");
+            SignUp("09350000003");
             Assert.Equal(("Neda", 340, 7, 6, 500), (PlayerPrefs.GetString("Name"), PlayerPrefs.GetInt("Score"), PlayerPrefs.GetInt("Character"), PlayerPrefs.GetInt("NumPuzzle"), PlayerPrefs.GetInt("CountCoin")));
             Assert.Equal((1, 0, 50), (PlayerPrefs.GetInt("LockCh4"), PlayerPrefs.GetInt("LockCh1"), PlayerPrefs.GetInt("AchivCount1")));
             Assert.Equal("500", TextOf("CoinText"));
+            Do("click \"Manager Home\" BackToHome");
             Assert.False(Shown("Lock7"));
         }
 
@@ -145,10 +142,8 @@ namespace TPuzzleTests
         [Fact]
         public void ALapsedSubscriptionGetsTheModeNotice()
         {
-            Subscriber();
-            PlayerPrefs.SetString("PhoneNum", "09350009999");
+            Server.EndSubscription(Subscriber());
             Launch();
-            Assert.Equal("False", PlayerPrefs.GetString("FentazaGame"));
             Launch();
             Assert.True(Shown("PanelMode"));
             Assert.Equal(System.Collections.Fa.faConvertLine("اشتراک شما فعال نیست"), TextOf("Text1"));

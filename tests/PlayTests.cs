@@ -6,29 +6,13 @@ namespace TPuzzleTests
 {
     public class PlayTests : GameTest
     {
-        static void OpenPicture2()
-        {
-            Launch();
-            Do("click \"Manager Home\" ExitPanelNumber");
-            Do("drag ScrollControl -500");
-            Do("click \"Manager Home\" ClkPic_2");
-            Engine.Run(1);
-        }
-
-        static void SolveBoard()
-        {
-            foreach (var (row, col) in Solver.Solve(Host.Board()))
-            {
-                Assert.Equal("", Do("tap " + row + " " + col));
-                Engine.Run(0.25f);
-            }
-        }
-
         [Fact]
         public void SolvingALevelWinsItAndUploadsTheRecord()
         {
             Subscriber();
-            OpenPicture2();
+            Do("drag ScrollControl -500");
+            Do("click \"Manager Home\" ClkPic_2");
+            Engine.Run(1);
             Assert.Equal("Scene_Game", Application.loadedLevelName);
             SolveBoard();
             Engine.Run(3);
@@ -44,6 +28,7 @@ namespace TPuzzleTests
             Assert.Equal(time < 35 ? 1 : 0, PlayerPrefs.GetInt("AchivCount3"));
             Assert.Equal("no", PlayerPrefs.GetString("Update2"));
             Assert.Contains("\"score\":\"" + time + "\"", Request("GetBestUser&pic=2"));
+            Assert.Equal((time / 60).ToString("00") + ":" + (time % 60).ToString("00"), TextOf("GlobalTime"));
         }
 
         static (int time, int moves) WinPicture1()
@@ -61,7 +46,6 @@ namespace TPuzzleTests
         public void TheLocalTopTenRanksByTimeThenMoves()
         {
             Returning();
-            Launch();
             var (time, moves) = WinPicture1();
             Assert.Equal(40, PlayerPrefs.GetInt("CountCoin"));
             PlayerPrefs.SetInt("Score1Pic1", time);

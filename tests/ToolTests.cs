@@ -8,11 +8,9 @@ namespace TPuzzleTests
 {
     public class ToolTests : GameTest
     {
-        static void OpenPicture1(string mci = "True", int puzzles = 0)
+        static void OpenPicture1()
         {
-            Returning(mci);
-            PlayerPrefs.SetInt("NumPuzzle", puzzles);
-            Launch();
+            Returning();
             Do("click \"Manager Home\" ClkPic_1");
             Engine.Run(1);
         }
@@ -57,22 +55,13 @@ namespace TPuzzleTests
         [Fact]
         public void NextLevelFollowsTheUnlockedRange()
         {
-            OpenPicture1("False", 0);
+            OpenPicture1();
             Do("click ManagerGame F_NextLevel");
             Engine.Run(0.5f);
             Assert.Equal(2, PlayerPrefs.GetInt("PicStart"));
             Do("click ManagerGame F_NextLevel");
             Engine.Run(0.5f);
             Assert.Equal(2, PlayerPrefs.GetInt("PicStart"));
-            PlayerPrefs.SetInt("NumPuzzle", 2);
-            Do("click ManagerGame F_NextLevel");
-            Engine.Run(0.5f);
-            Assert.Equal(3, PlayerPrefs.GetInt("PicStart"));
-            Assert.Equal("Scene_Game", Application.loadedLevelName);
-            PlayerPrefs.SetInt("PicStart", 25);
-            Do("click ManagerGame F_NextLevel");
-            Engine.Run(0.5f);
-            Assert.Equal("Scene_Home", Application.loadedLevelName);
         }
 
         [Fact]
@@ -104,11 +93,14 @@ namespace TPuzzleTests
         [Fact]
         public void PanelsBlockTapsAndEscapeClosesThemFirst()
         {
-            OpenPicture1();
+            Returning();
             PlayerPrefs.SetInt("Score", 120);
+            PlayerPrefs.SetInt("AchivCount3", 6);
+            Do("click \"Manager Home\" ClkPic_1");
+            Engine.Run(1);
             Do("click ManagerGame ClkCoin");
-            Assert.Equal("Ali", TextOf("Title"));
-            Assert.Equal("120", TextOf("Score"));
+            Assert.Equal("Player", TextOf("Title"));
+            Assert.Equal(("120", "Achivment0"), (TextOf("Score"), Find("Grid").transform.GetChild(0).GetComponent<Image>().sprite.name));
             var b = Host.Board();
             var blank = Enumerable.Range(0, 16).First(i => b[i / 4, i % 4] == 0);
             Do("tap " + blank / 4 + " " + (blank % 4 == 0 ? 1 : blank % 4 - 1));
