@@ -19,9 +19,10 @@ namespace TPuzzleTests
             Assert.Equal("true", PlayerPrefs.GetString("1Pic1"));
             Assert.Equal(fabric + 1, Fabric.Runtime.Fabric.InitializeCount);
             Assert.True(Shown("PhonePage"));
-            PlayerPrefs.SetInt("CountCoin", 75);
+            Do("click \"Manager Home\" ExitPanelNumber");
+            Do("click \"Manager Home\" mute");
             Launch();
-            Assert.Equal(75, PlayerPrefs.GetInt("CountCoin"));
+            Assert.Equal("false", PlayerPrefs.GetString("Mute"));
             Assert.Equal("T Puzzle", TextOf("Title"));
         }
 

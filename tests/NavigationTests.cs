@@ -5,18 +5,12 @@ namespace TPuzzleTests
 {
     public class NavigationTests : GameTest
     {
-        static void LaunchHome()
-        {
-            Returning();
-            PlayerPrefs.SetInt("Character", 3);
-            Launch();
-        }
-
         [Fact]
         public void BackAndEscapeLeadHomeAndTheExitPrompt()
         {
-            LaunchHome();
+            Returning();
             Do("click \"Manager Home\" Btn_Character");
+            Do("click Manager_Character Click_Character 2");
             Assert.True(Shown("menu2"));
             Do("click \"Manager Home\" BackToHome");
             Assert.Equal(("T Puzzle", true, false), (TextOf("Title"), Shown("PanelHome"), Shown("menu2")));
@@ -25,7 +19,7 @@ namespace TPuzzleTests
             Assert.True(Shown("PanelHome"));
             Do("key escape");
             Assert.True(Shown("PanelExit"));
-            Assert.Equal("Character3", Find("PanelExit").transform.GetChild(2).GetComponent<UnityEngine.UI.Image>().sprite.name);
+            Assert.Equal("Character4", Find("PanelExit").transform.GetChild(2).GetComponent<UnityEngine.UI.Image>().sprite.name);
             Do("click \"Manager Home\" ClosePanelExit");
             Assert.False(Shown("PanelExit"));
             Do("click \"Manager Home\" ClkCoin");
@@ -39,7 +33,7 @@ namespace TPuzzleTests
         [Fact]
         public void TheThirdDeleteWipesTheDataAndQuits()
         {
-            LaunchHome();
+            Returning();
             Do("click \"Manager Home\" DeleteData");
             Do("click \"Manager Home\" DeleteData");
             Assert.True(PlayerPrefs.HasKey("Name"));

@@ -33,7 +33,6 @@ namespace TPuzzleTests
 
         static (int time, int moves) WinPicture1()
         {
-            PlayerPrefs.SetInt("StartRnd", 0);
             UnityEngine.Random.InitState(11);
             Do("click \"Manager Home\" ClkPic_1");
             Engine.Run(1);

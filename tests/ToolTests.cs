@@ -68,11 +68,14 @@ namespace TPuzzleTests
         public void LeavingWhileTheClockRunsBreaksTheStreak()
         {
             OpenPicture1();
-            PlayerPrefs.SetInt("AchivWin", 3);
+            SolveBoard();
+            Engine.Run(3);
+            Do("click ManagerGame F_NextLevel");
+            Engine.Run(1);
             Do("click ManagerGame F_LoadHome");
-            Engine.Run(0.5f);
-            Assert.Equal(3, PlayerPrefs.GetInt("AchivWin"));
-            Do("click \"Manager Home\" ClkPic_1");
+            Engine.Run(8);
+            Assert.Equal(1, PlayerPrefs.GetInt("AchivWin"));
+            Do("click \"Manager Home\" ClkPic_2");
             Engine.Run(1);
             var b = Host.Board();
             var blank = Enumerable.Range(0, 16).First(i => b[i / 4, i % 4] == 0);
