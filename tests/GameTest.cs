@@ -89,6 +89,16 @@ namespace TPuzzleTests
             }
         }
 
+        /// <summary>From Home with picture 1 centred: opens picture 2 and solves it, up to the win screen.</summary>
+        protected static void WinPicture2()
+        {
+            Do("drag ScrollControl -500");
+            Do("click \"Manager Home\" ClkPic_2");
+            Engine.Run(1);
+            SolveBoard();
+            Engine.Run(3);
+        }
+
         static readonly System.Net.Http.HttpClient device = new System.Net.Http.HttpClient();
 
         /// <summary>Another player's device asking the game server.</summary>

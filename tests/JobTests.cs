@@ -108,11 +108,7 @@ namespace TPuzzleTests
         public void WithoutTheSubscriptionOnePictureFewerIsOpen()
         {
             Returning();
-            Do("drag ScrollControl -500");
-            Do("click \"Manager Home\" ClkPic_2");
-            Engine.Run(1);
-            SolveBoard();
-            Engine.Run(3);
+            WinPicture2();
             Do("click ManagerGame F_HomeMenu");
             Engine.Run(1);
             Assert.Equal(1, PlayerPrefs.GetInt("NumPuzzle"));

@@ -102,11 +102,7 @@ namespace TPuzzleTests
         {
             string phone = Subscriber();
             Server.EndSubscription(phone);
-            Do("drag ScrollControl -500");
-            Do("click \"Manager Home\" ClkPic_2");
-            Engine.Run(1);
-            SolveBoard();
-            Engine.Run(3);
+            WinPicture2();
             Assert.Equal("False", PlayerPrefs.GetString("FentazaGame"));
             Assert.Equal(("yes", "yes"), (PlayerPrefs.GetString("Update2"), PlayerPrefs.GetString("updateuser")));
             Assert.True(PlayerPrefs.GetInt("ScoreWeek2") > 0);

@@ -10,12 +10,8 @@ namespace TPuzzleTests
         public void SolvingALevelWinsItAndUploadsTheRecord()
         {
             Subscriber();
-            Do("drag ScrollControl -500");
-            Do("click \"Manager Home\" ClkPic_2");
-            Engine.Run(1);
+            WinPicture2();
             Assert.Equal("Scene_Game", Application.loadedLevelName);
-            SolveBoard();
-            Engine.Run(3);
             Assert.True(Shown("MenuWin"));
             Assert.True(Shown("NewRecord"));
             int time = PlayerPrefs.GetInt("Score1Pic2");
