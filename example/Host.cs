@@ -18,11 +18,12 @@ namespace TPuzzleExample
     {
         static int errorsShown, soundsShown, urlsShown;
 
-        /// <summary>Starts the game server stand-in on a free loopback port and points the game at it.</summary>
+        /// <summary>Starts the game server stand-in on a free loopback port, points the game at it and lets the device trust its certificate.</summary>
         public static GameServer.Server StartServer()
         {
             var server = new GameServer.Server();
             HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.Port);
+            Engine.TrustedCertificates.Add(server.Certificate);
             return server;
         }
 

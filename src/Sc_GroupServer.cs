@@ -8,7 +8,7 @@ public class Sc_GroupServer : MonoBehaviour
 {
     #region Muitles_Declare
 
-    private string pathserver = "http://game.example/tpuzzle/tipuzzle.php?action=";
+    private string pathserver = "https://game.example/tpuzzle/tipuzzle.php?action=";
 
     private bool internet;
     #endregion
@@ -112,7 +112,7 @@ public class Sc_GroupServer : MonoBehaviour
     //---------------------------------------
     IEnumerator Ie_UpdateRecord(int pic)
     {
-        WWW w = new WWW(pathserver + "updatedatagroup&mode=" + SystemInfo.deviceModel + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&pic=" + PlayerPrefs.GetInt("UpGroup") + "&time=" + PlayerPrefs.GetInt("ScoreGroup" + pic) + "&move=" + PlayerPrefs.GetInt("MoveGroup" + pic));
+        WWW w = new WWW(pathserver + "updatedatagroup&mode=" + WWW.EscapeURL(SystemInfo.deviceModel) + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&pic=" + PlayerPrefs.GetInt("UpGroup") + "&time=" + PlayerPrefs.GetInt("ScoreGroup" + pic) + "&move=" + PlayerPrefs.GetInt("MoveGroup" + pic));
         yield return w;
         print(w.text + Time.time);
         if (w.text == "LaGhv" || w.text == " LaGhv")

@@ -1763,6 +1763,7 @@ public class Sc_ManagerGame : MonoBehaviour {
 			array_Pic [5, 5].transform.position = new Vector3 (2.325f, -2.355f, 0);
 			array_Pic [5, 5].SetActive (true);
 		}
+		alpha1 = 0;
 		StartCoroutine (alphaEndPic ());
 		// Scores, coins and achievements are granted only outside the tutorial.
 		if (PlayerPrefs.GetString ("HelpGame") == "false") {

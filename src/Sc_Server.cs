@@ -41,7 +41,7 @@ public class Sc_Server : MonoBehaviour {
         }
 
     }
-    string pathserver = "http://game.example/tpuzzle/tipuzzle.php?action=";
+    string pathserver = "https://game.example/tpuzzle/tipuzzle.php?action=";
     public void CheckUpdeateToServer()
     {
         if (PlayerPrefs.GetString("FentazaGame") == "True" )
@@ -75,7 +75,7 @@ public class Sc_Server : MonoBehaviour {
         string movepicweek = PlayerPrefs.GetInt("MoveWeek" + pic).ToString();
         string scorepicmonth = PlayerPrefs.GetInt("ScoreMonth" + pic).ToString();
         string movepicmonth = PlayerPrefs.GetInt("MoveMonth" + pic).ToString();
-        WWW www = new WWW(pathserver + "setpic" + "&mode=" + SystemInfo.deviceModel + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&pic=" + pic + "&time=" + scorepic + "&move=" + movepic + "&timew=" + scorepicweek + "&movew=" + movepicweek + "&timem=" + scorepicmonth + "&movem=" + movepicmonth);
+        WWW www = new WWW(pathserver + "setpic" + "&mode=" + WWW.EscapeURL(SystemInfo.deviceModel) + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&pic=" + pic + "&time=" + scorepic + "&move=" + movepic + "&timew=" + scorepicweek + "&movew=" + movepicweek + "&timem=" + scorepicmonth + "&movem=" + movepicmonth);
         yield return www;
         print(www.text + Time.time);
 
@@ -105,7 +105,7 @@ public class Sc_Server : MonoBehaviour {
     {
         print("startUpdate" + Time.time);
         string ac = "{\"ac1\":\"" + CheckAchivment1() + "\",\"ac2\":\"" + CheckAchivment2() + "\",\"ac3\":\"" + CheckAchivment3() + "\"}";
-        WWW www = new WWW(pathserver + "updatep" + "&mode=" + SystemInfo.deviceModel + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&name=" + PlayerPrefs.GetString("Name") + "&score=" + PlayerPrefs.GetInt("Score") + "&scorew=" + PlayerPrefs.GetInt("ScoreWeek") + "&num_ch=" + PlayerPrefs.GetInt("Character") + "&num_pic=" + PlayerPrefs.GetInt("NumPuzzle")  + "&addcoin=" + PlayerPrefs.GetInt("AddCoin") + "&allcoin=" + PlayerPrefs.GetInt("AllCoin") + "&ch=" + FCH() + "&ac=" + FAC() + "&count_time=" + PlayerPrefs.GetInt("timer") + "&count_game=" + PlayerPrefs.GetInt("counter"));
+        WWW www = new WWW(pathserver + "updatep" + "&mode=" + WWW.EscapeURL(SystemInfo.deviceModel) + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&name=" + WWW.EscapeURL(PlayerPrefs.GetString("Name")) + "&score=" + PlayerPrefs.GetInt("Score") + "&scorew=" + PlayerPrefs.GetInt("ScoreWeek") + "&num_ch=" + PlayerPrefs.GetInt("Character") + "&num_pic=" + PlayerPrefs.GetInt("NumPuzzle")  + "&addcoin=" + PlayerPrefs.GetInt("AddCoin") + "&allcoin=" + PlayerPrefs.GetInt("AllCoin") + "&ch=" + FCH() + "&ac=" + FAC() + "&count_time=" + PlayerPrefs.GetInt("timer") + "&count_game=" + PlayerPrefs.GetInt("counter"));
         yield return www;
         print("startUpdate" + www.text);
 
@@ -531,11 +531,11 @@ public class Sc_Server : MonoBehaviour {
     }
     private IEnumerator Ie_CheckAccess()
     {
-        WWW www = new WWW(pathserver + "access" + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&version=" + PlayerPrefs.GetInt("Version") + "&mode=" + SystemInfo.deviceModel);
+        WWW www = new WWW(pathserver + "access" + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&version=" + PlayerPrefs.GetInt("Version") + "&mode=" + WWW.EscapeURL(SystemInfo.deviceModel));
         yield return www;
         print(www.text);
 
-        if (www.text != null)
+        if (www.text != null && www.text != "" && www.text != " ")
         {
             var data = JSON.Parse(www.text);
 
@@ -734,7 +734,7 @@ public class Sc_Server : MonoBehaviour {
     private IEnumerator Ie_SendPhoneFentaza()
     {
         print("SendPhoneFentaza" + Time.time);
-        WWW www = new WWW(pathserver + "sendphonemci" + "&mode=" + SystemInfo.deviceModel + "&phone=" + PlayerPrefs.GetString("PhoneNum"));
+        WWW www = new WWW(pathserver + "sendphonemci" + "&mode=" + WWW.EscapeURL(SystemInfo.deviceModel) + "&phone=" + PlayerPrefs.GetString("PhoneNum"));
         yield return www;
 
         print(www.text + Time.time);
@@ -837,11 +837,11 @@ public class Sc_Server : MonoBehaviour {
 
                         JSONNode ch = JSON.Parse(x["ch"]);
 
-                        print("ch" + ch["ch1"].ToString().Replace("\"", ""));
                         
                         
                         if (ch != null)
                         {
+                            print("ch" + ch["ch1"].ToString().Replace("\"", ""));
                             if (ch["ch1"] != null)
                             {
                                 PlayerPrefs.SetInt("LockCh1", int.Parse(ch["ch1"].ToString().Replace("\"", "")));
@@ -908,7 +908,7 @@ public class Sc_Server : MonoBehaviour {
     private IEnumerator Ie_SendCodeFentaza(int code)
     {
         print("SendCodeFentaza" + Time.time);
-        WWW www = new WWW(pathserver + "sendcodemci" + "&mode=" + SystemInfo.deviceModel + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&code=" + code+ "&count_time=" + PlayerPrefs.GetInt("timer") + "&count_game=" + PlayerPrefs.GetInt("counter"));
+        WWW www = new WWW(pathserver + "sendcodemci" + "&mode=" + WWW.EscapeURL(SystemInfo.deviceModel) + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&code=" + code+ "&count_time=" + PlayerPrefs.GetInt("timer") + "&count_game=" + PlayerPrefs.GetInt("counter"));
         yield return www;
 
         print(www.text + Time.time);
@@ -1011,11 +1011,11 @@ public class Sc_Server : MonoBehaviour {
 
                         JSONNode ch = JSON.Parse(x["ch"]);
 
-                        print("ch" + ch["ch1"].ToString().Replace("\"", ""));
 
 
                         if (ch != null)
                         {
+                            print("ch" + ch["ch1"].ToString().Replace("\"", ""));
                             if (ch["ch1"] != null)
                             {
                                 PlayerPrefs.SetInt("LockCh1", int.Parse(ch["ch1"].ToString().Replace("\"", "")));

@@ -99,11 +99,11 @@ namespace TPuzzleTests
             Engine.Run(3);
         }
 
-        static readonly System.Net.Http.HttpClient device = new System.Net.Http.HttpClient();
+        static readonly System.Net.Http.HttpClient device = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => c.Equals(Server.Certificate) });
 
         /// <summary>Another player's device asking the game server.</summary>
         protected static string Request(string query)
-            => device.GetStringAsync("http://game.example/tpuzzle/tipuzzle.php?action=" + query).Result;
+            => device.GetStringAsync("https://game.example/tpuzzle/tipuzzle.php?action=" + query).Result;
 
         protected static GameObject Find(string name) => GameObject.Find(name);
         protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;

@@ -94,6 +94,16 @@ namespace TPuzzleTests
         }
 
         [Fact]
+        public void ASavedPlayerWithoutAvatarDataIsRestored()
+        {
+            Server.MarkPaid("09350000004");
+            Request("updatep&phone=09350000004&name=Sara&num_ch=5&ch=");
+            Launch();
+            SignUp("09350000004");
+            Assert.Equal(("Sara", "True"), (PlayerPrefs.GetString("Name"), PlayerPrefs.GetString("MciGame")));
+        }
+
+        [Fact]
         public void WithoutAConnectionNothingIsSent()
         {
             Launch();
@@ -131,7 +141,7 @@ namespace TPuzzleTests
                 Assert.True(Shown("Close"));
                 Assert.False(Shown("Coin"));
                 Do("click \"Manager Home\" DownloadNewVersion");
-                Assert.Equal(new[] { "http://game.example/tpuzzle/download/4" }, Engine.OpenedUrls);
+                Assert.Equal(new[] { "https://game.example/tpuzzle/download/4" }, Engine.OpenedUrls);
                 Do("click \"Manager Home\" ExitPanleVersion");
                 Assert.False(Shown("PanelUpdate"));
                 Assert.True(Shown("Coin"));

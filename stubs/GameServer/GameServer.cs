@@ -3,14 +3,18 @@
 // news and groups in memory from the requests. Billing stays in force: no phone is subscribed
 // unless a caller in the same process marks it with MarkPaid; no flag, setting or request does.
 // The game reaches it through the standard HTTP proxy setting, so the address the scripts name
-// stays as it is. Not the real server.
+// stays as it is. It answers HTTPS only (a CONNECT through the proxy), with a self-signed
+// certificate for game.example that the host gives the device to trust. Not the real server.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -57,12 +61,19 @@ namespace GameServer
         public string ExitState = "0";
         public TimeSpan MatchLength = TimeSpan.FromDays(1);
         public int Port { get; }
+        /// <summary>The server's own certificate for game.example, made at start.</summary>
+        public X509Certificate2 Certificate { get; }
 
         public Server()
         {
             listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var request = new CertificateRequest("CN=game.example", RSA.Create(2048), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var names = new SubjectAlternativeNameBuilder();
+            names.AddDnsName("game.example");
+            request.CertificateExtensions.Add(names.Build());
+            Certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(1));
             AddNews("به بازی خوش آمدید", "1405/09/22");
             AddNews("مسابقه گروهی هر روز", "1405/09/22");
             Task.Run(Accept);
@@ -99,16 +110,18 @@ namespace GameServer
         {
             using (client)
             {
-                var stream = client.GetStream();
-                var head = new StringBuilder();
-                while (!head.ToString().EndsWith("\r\n\r\n"))
-                {
-                    int b = stream.ReadByte();
-                    if (b < 0) return;
-                    head.Append((char)b);
-                }
-                string target = head.ToString().Split(' ')[1];
-                var uri = new Uri(new Uri("http://game.example/"), target);
+                Stream stream = client.GetStream();
+                string head = Head(stream);
+                if (head == null || !head.StartsWith("CONNECT ")) return;
+                stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n"));
+                var tls = new SslStream(stream);
+                try { tls.AuthenticateAsServer(Certificate); }
+                catch (Exception) { return; }
+                stream = tls;
+                head = Head(stream);
+                if (head == null) return;
+                string target = head.Split(' ')[1];
+                var uri = new Uri(new Uri("https://game.example/"), target);
                 string type = "text/plain; charset=utf-8";
                 byte[] body;
                 lock (gate)
@@ -125,6 +138,19 @@ namespace GameServer
                 stream.Write(header);
                 stream.Write(body);
             }
+        }
+
+        /// <summary>A request's head up to its blank line; null if the stream ends first.</summary>
+        static string Head(Stream stream)
+        {
+            var head = new StringBuilder();
+            while (!head.ToString().EndsWith("\r\n\r\n"))
+            {
+                int b = stream.ReadByte();
+                if (b < 0) return null;
+                head.Append((char)b);
+            }
+            return head.ToString();
         }
 
         static Dictionary<string, string> Query(string query)
@@ -180,7 +206,7 @@ namespace GameServer
                 ex = ExitState,
                 text1 = "نسخه جدید بازی آمده است",
                 text2 = "برای ادامه بازی را بروز کنید",
-                url = "http://game.example/tpuzzle/download/" + LatestVersion,
+                url = "https://game.example/tpuzzle/download/" + LatestVersion,
                 statusmode = paid.Contains(phone) ? "1" : "2",
                 textmode1 = "اشتراک شما فعال نیست",
                 textmode2 = "برای بازی آنلاین عضو شوید",
@@ -276,7 +302,7 @@ namespace GameServer
             var n = news.FirstOrDefault(x => x.id == id);
             if (n == null) return "";
             n.readBy.Add(phone);
-            return "http://game.example/tpuzzle/news/" + id + ".png";
+            return "https://game.example/tpuzzle/news/" + id + ".png";
         }
 
         string SendPhone(string phone)

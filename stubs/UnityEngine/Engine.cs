@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
 
 namespace UnityEngine
 {
@@ -17,6 +18,8 @@ namespace UnityEngine
         public static readonly List<string> Errors = new List<string>();
         public static readonly List<string> Sounds = new List<string>();
         public static readonly List<string> OpenedUrls = new List<string>();
+        /// <summary>Certificates the device trusts beside the system's roots, as one installed on a test phone.</summary>
+        public static readonly X509Certificate2Collection TrustedCertificates = new X509Certificate2Collection();
         public static bool QuitRequested;
         const float FrameTime = 1f / 30f;
 

@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -86,12 +88,25 @@ namespace UnityEngine
 
     /// <summary>
     /// An HTTP GET through the standard proxy setting; text is "" on failure. It finishes as it is
-    /// made, so requests reach the server in the order the scripts make them.
+    /// made, so requests reach the server in the order the scripts make them. HTTPS checks the
+    /// host's name and the certificate's chain to the system's roots or Engine.TrustedCertificates.
     /// </summary>
     public class WWW : IDisposable
     {
-        static readonly Lazy<HttpClient> client = new Lazy<HttpClient>(() => new HttpClient { Timeout = TimeSpan.FromSeconds(10) });
+        static readonly Lazy<HttpClient> client = new Lazy<HttpClient>(() => new HttpClient(new SocketsHttpHandler { SslOptions = { RemoteCertificateValidationCallback = Trusted } }) { Timeout = TimeSpan.FromSeconds(10) });
         readonly byte[] body;
+
+        static bool Trusted(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+        {
+            if (errors != SslPolicyErrors.RemoteCertificateChainErrors) return errors == SslPolicyErrors.None;
+            using var own = new X509Chain();
+            own.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+            own.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            own.ChainPolicy.CustomTrustStore.AddRange(Engine.TrustedCertificates);
+            return own.Build(new X509Certificate2(certificate));
+        }
+
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
 
         public WWW(string url)
         {
