@@ -159,22 +159,22 @@ public class Sc_ManagerHome : MonoBehaviour
         if (PlayerPrefs.GetString("AccessMode") == "1")
         {
             PlayerPrefs.SetString("AccessMode", "0");
-            Coin.SetActive(value: false);
-            btn_direct.SetActive(value: false);
+            Coin.SetActive(false);
+            btn_direct.SetActive(false);
             PanelMode.transform.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
             PanelMode.transform.GetChild(3).GetComponent<Text>().text = Fa.faConvertLine(PlayerPrefs.GetString("modetext1"));
             PanelMode.transform.GetChild(4).GetComponent<Text>().text = Fa.faConvertLine(PlayerPrefs.GetString("modetext2"));
-            PanelMode.SetActive(value: true);
+            PanelMode.SetActive(true);
         }
         else if (PlayerPrefs.GetString("AccessGame") == "0")
         {
-            Coin.SetActive(value: true);
-            btn_direct.SetActive(value: true);
+            Coin.SetActive(true);
+            btn_direct.SetActive(true);
         }
         else if (PlayerPrefs.GetString("AccessGame") == "1" && PlayerPrefs.GetInt("checkacces") == 0)
         {
-            Coin.SetActive(value: false);
-            btn_direct.SetActive(value: false);
+            Coin.SetActive(false);
+            btn_direct.SetActive(false);
             PlayerPrefs.SetInt("checkacces", 1);
             PanelUpdate.transform.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
             PanelUpdate.transform.GetChild(3).GetComponent<Text>().text = Fa.faConvertLine(PlayerPrefs.GetString("versiontext1"));
@@ -183,20 +183,20 @@ public class Sc_ManagerHome : MonoBehaviour
             // otherwise child 6.
             if (PlayerPrefs.GetString("StateExit") == "0")
             {
-                PanelUpdate.transform.GetChild(1).gameObject.SetActive(value: true);
-                PanelUpdate.transform.GetChild(6).gameObject.SetActive(value: false);
+                PanelUpdate.transform.GetChild(1).gameObject.SetActive(true);
+                PanelUpdate.transform.GetChild(6).gameObject.SetActive(false);
             }
             else
             {
-                PanelUpdate.transform.GetChild(6).gameObject.SetActive(value: true);
-                PanelUpdate.transform.GetChild(1).gameObject.SetActive(value: false);
+                PanelUpdate.transform.GetChild(6).gameObject.SetActive(true);
+                PanelUpdate.transform.GetChild(1).gameObject.SetActive(false);
             }
-            PanelUpdate.SetActive(value: true);
+            PanelUpdate.SetActive(true);
         }
         else
         {
-            Coin.SetActive(value: true);
-            btn_direct.SetActive(value: true);
+            Coin.SetActive(true);
+            btn_direct.SetActive(true);
         }
         // Badges, avatar, message count and coins are refreshed last, after the notice branches
         // have decided which buttons are visible.
@@ -208,18 +208,18 @@ public class Sc_ManagerHome : MonoBehaviour
 
     public void ExitPanleVersion()
     {
-        Coin.SetActive(value: true);
-        btn_direct.SetActive(value: true);
+        Coin.SetActive(true);
+        btn_direct.SetActive(true);
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelUpdate.SetActive(value: false);
+        PanelUpdate.SetActive(false);
     }
 
     public void ExitPanleMode()
     {
-        Coin.SetActive(value: true);
-        btn_direct.SetActive(value: true);
+        Coin.SetActive(true);
+        btn_direct.SetActive(true);
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelMode.SetActive(value: false);
+        PanelMode.SetActive(false);
     }
 
     public void DownloadNewVersion()
@@ -268,18 +268,18 @@ public class Sc_ManagerHome : MonoBehaviour
     public void ExitBuyCoin()
     {
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        Coin.SetActive(value: true);
+        Coin.SetActive(true);
         if (PanelBuy.transform.GetChild(6).GetComponent<Text>().text == "1")
         {
-            PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(value: true);
+            PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(true);
         }
         else if (PanelBuy.transform.GetChild(6).GetComponent<Text>().text == "2")
         {
-            PanelCharacter.transform.GetChild(8).gameObject.SetActive(value: true);
+            PanelCharacter.transform.GetChild(8).gameObject.SetActive(true);
         }
         txsubject.text = textup;
         txsubject.fontSize = 30;
-        PanelBuy.SetActive(value: false);
+        PanelBuy.SetActive(false);
     }
 
     /// <summary>
@@ -288,30 +288,30 @@ public class Sc_ManagerHome : MonoBehaviour
     /// </summary>
     public void ClkCoin()
     {
-        Coin.SetActive(value: false);
+        Coin.SetActive(false);
         if (PanelHome.active)
         {
-            PanelHome.transform.GetChild(0).gameObject.SetActive(value: false);
+            PanelHome.transform.GetChild(0).gameObject.SetActive(false);
         }
         else if (PanelRecord.active)
         {
-            PanelRecord.transform.GetChild(9).gameObject.SetActive(value: false);
+            PanelRecord.transform.GetChild(9).gameObject.SetActive(false);
         }
         else if (PanelGroup.active)
         {
-            PanelGroup.transform.GetChild(6).gameObject.SetActive(value: false);
+            PanelGroup.transform.GetChild(6).gameObject.SetActive(false);
         }
         else if (PanelJoinGroup.active)
         {
-            PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(value: false);
+            PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(false);
         }
         else if (PanelCharacter.active)
         {
-            PanelCharacter.transform.GetChild(8).gameObject.SetActive(value: false);
+            PanelCharacter.transform.GetChild(8).gameObject.SetActive(false);
         }
         else if (PanelAchivment.active)
         {
-            PanelAchivment.transform.GetChild(5).gameObject.SetActive(value: false);
+            PanelAchivment.transform.GetChild(5).gameObject.SetActive(false);
         }
         textup = txsubject.text;
         txsubject.text = PlayerPrefs.GetString("Name");
@@ -338,7 +338,7 @@ public class Sc_ManagerHome : MonoBehaviour
             PanelDataUser.transform.GetChild(9).GetComponent<Text>().text = string.Concat(PlayerPrefs.GetInt("ShowCountCoin"));
         }
         ShowAcBtnCoin();
-        PanelDataUser.SetActive(value: true);
+        PanelDataUser.SetActive(true);
     }
 
     /// <summary>
@@ -429,12 +429,12 @@ public class Sc_ManagerHome : MonoBehaviour
             int @int = PlayerPrefs.GetInt("CountNewsUser");
             if (@int > 0)
             {
-                btn_direct.transform.GetChild(0).gameObject.SetActive(value: true);
+                btn_direct.transform.GetChild(0).gameObject.SetActive(true);
                 btn_direct.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = string.Concat(@int);
             }
             else
             {
-                btn_direct.transform.GetChild(0).gameObject.SetActive(value: false);
+                btn_direct.transform.GetChild(0).gameObject.SetActive(false);
             }
         }
     }
@@ -550,17 +550,17 @@ public class Sc_ManagerHome : MonoBehaviour
             PlayerPrefs.SetInt("PicStart", 1);
             txsubject.text = Fa.faConvert("مسابقه آنلاین گروهی");
             txsubject.fontSize = 30;
-            PanelHome.SetActive(value: false);
-            menu1.SetActive(value: false);
-            menu2.SetActive(value: true);
+            PanelHome.SetActive(false);
+            menu1.SetActive(false);
+            menu2.SetActive(true);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
-            PanelScore.SetActive(value: true);
+            PanelScore.SetActive(true);
             GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().CheckState();
             GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connectrecord.GetComponent<Text>().text = "Connection...";
-            GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().panelnamerecord.SetActive(value: false);
-            GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connectrecord.SetActive(value: true);
+            GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().panelnamerecord.SetActive(false);
+            GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connectrecord.SetActive(true);
             GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connect.GetComponent<Sc_Connection>().Dot_Start();
             GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().ShowPic();
             // UpGroup values of 6 or more fall back to group 1, so only 1 to 5 are requested as
@@ -579,10 +579,10 @@ public class Sc_ManagerHome : MonoBehaviour
         {
             txsubject.text = "T Puzzle";
             txsubject.fontSize = 60;
-            PanelScore.SetActive(value: false);
-            menu2.SetActive(value: false);
-            PanelHome.SetActive(value: true);
-            menu1.SetActive(value: true);
+            PanelScore.SetActive(false);
+            menu2.SetActive(false);
+            PanelHome.SetActive(true);
+            menu1.SetActive(true);
         }
         ShowRateScore();
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Music();
@@ -615,7 +615,7 @@ public class Sc_ManagerHome : MonoBehaviour
             {
                 if (PanelHome.active)
                 {
-                    PanelExit.SetActive(value: true);
+                    PanelExit.SetActive(true);
                     PanelExit.transform.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
                     // The return keeps BackToHome from running while the home panel is showing.
                     return;
@@ -628,7 +628,7 @@ public class Sc_ManagerHome : MonoBehaviour
     public void ClosePanelExit()
     {
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelExit.SetActive(value: false);
+        PanelExit.SetActive(false);
     }
 
     public void QuitGame()
@@ -1134,20 +1134,20 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.fontSize = 30;
         Server.GetComponent<Sc_Server>().UpdeateUserToServer();
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelHome.SetActive(value: false);
-        menu1.SetActive(value: false);
-        menu2.SetActive(value: true);
+        PanelHome.SetActive(false);
+        menu1.SetActive(false);
+        menu2.SetActive(true);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
-        PanelScore.SetActive(value: true);
+        PanelScore.SetActive(true);
         GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().HideMessage();
         GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().Btn[0].GetComponent<Image>().sprite = GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().lockmatch[1];
         GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().Btn[1].GetComponent<Image>().sprite = GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().lockmatch[1];
         GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().CheckState();
         GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connect.GetComponent<Text>().text = "Connection...";
-        GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().panelname.SetActive(value: false);
-        GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connect.SetActive(value: true);
+        GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().panelname.SetActive(false);
+        GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connect.SetActive(true);
         GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().connect.GetComponent<Sc_Connection>().Dot_Start();
         ChangeMute();
     }
@@ -1157,13 +1157,13 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.text = Fa.faConvert("مرکز پیام");
         txsubject.fontSize = 30;
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelHome.SetActive(value: false);
-        menu1.SetActive(value: false);
-        menu2.SetActive(value: true);
+        PanelHome.SetActive(false);
+        menu1.SetActive(false);
+        menu2.SetActive(true);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
-        PanelDirect.SetActive(value: true);
+        PanelDirect.SetActive(true);
         GameObject.Find("ManagerDirect").GetComponent<Sc_ManagerDirect>().GetNews();
         ChangeMute();
     }
@@ -1172,20 +1172,20 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         if (PlayerPrefs.GetString("MciGame") == "True")
         {
-            tpuzzleJoin.SetActive(value: true);
+            tpuzzleJoin.SetActive(true);
             tpuzzleJoin.transform.GetChild(2).GetComponent<Text>().text = Fa.faConvert("لغو عضویت");
         }
         txsubject.text = Fa.faConvert("تغییر نام و آواتار");
         txsubject.fontSize = 30;
         CheckMciShow();
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelHome.SetActive(value: false);
-        menu1.SetActive(value: false);
-        menu2.SetActive(value: true);
+        PanelHome.SetActive(false);
+        menu1.SetActive(false);
+        menu2.SetActive(true);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[1];
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(3.6f, 2.8f);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1.1f, 0.78f);
-        PanelCharacter.SetActive(value: true);
+        PanelCharacter.SetActive(true);
         GameObject.Find("Manager_Character").GetComponent<Sc_ManagerCharacter>().HideMesage();
         GameObject.Find("Manager_Character").GetComponent<Sc_ManagerCharacter>().Charater.GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
         ChangeMute();
@@ -1196,9 +1196,9 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.text = Fa.faConvert("آموزش تکنیک های بازی");
         txsubject.fontSize = 30;
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelHome.SetActive(value: false);
-        menu1.SetActive(value: false);
-        menu2.SetActive(value: true);
+        PanelHome.SetActive(false);
+        menu1.SetActive(false);
+        menu2.SetActive(true);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
@@ -1208,7 +1208,7 @@ public class Sc_ManagerHome : MonoBehaviour
         }
         // Scrolls the help content back to its top offset (y -700) each time the panel opens.
         PanelHelp.transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<RectTransform>().localPosition = new Vector2(0f, -700f);
-        PanelHelp.SetActive(value: true);
+        PanelHelp.SetActive(true);
         ChangeMute();
     }
 
@@ -1219,47 +1219,47 @@ public class Sc_ManagerHome : MonoBehaviour
     /// </summary>
     public void Btn_ShowHelpPanel(string str)
     {
-        Coin.SetActive(value: false);
+        Coin.SetActive(false);
         HelpPanel.transform.GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
         for (int i = 3; i < 9; i++)
         {
-            HelpPanel.transform.GetChild(i).gameObject.SetActive(value: false);
+            HelpPanel.transform.GetChild(i).gameObject.SetActive(false);
         }
         if (str == "Ac")
         {
-            HelpPanel.transform.GetChild(3).gameObject.SetActive(value: true);
+            HelpPanel.transform.GetChild(3).gameObject.SetActive(true);
         }
         else if (str == "Re")
         {
-            HelpPanel.transform.GetChild(4).gameObject.SetActive(value: true);
+            HelpPanel.transform.GetChild(4).gameObject.SetActive(true);
         }
         else if (str == "Sc")
         {
-            HelpPanel.transform.GetChild(5).gameObject.SetActive(value: true);
+            HelpPanel.transform.GetChild(5).gameObject.SetActive(true);
         }
         else if (str == "Ch")
         {
-            HelpPanel.transform.GetChild(6).gameObject.SetActive(value: true);
+            HelpPanel.transform.GetChild(6).gameObject.SetActive(true);
         }
         else if (str == "Ma")
         {
             if (PlayerPrefs.GetString("StateGroup") == "EndTime")
             {
-                HelpPanel.transform.GetChild(7).gameObject.SetActive(value: true);
+                HelpPanel.transform.GetChild(7).gameObject.SetActive(true);
             }
             else
             {
-                HelpPanel.transform.GetChild(8).gameObject.SetActive(value: true);
+                HelpPanel.transform.GetChild(8).gameObject.SetActive(true);
             }
         }
-        HelpPanel.SetActive(value: true);
+        HelpPanel.SetActive(true);
     }
 
     public void Btn_ExitHelpPanel()
     {
-        Coin.SetActive(value: true);
+        Coin.SetActive(true);
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        HelpPanel.SetActive(value: false);
+        HelpPanel.SetActive(false);
     }
 
     /// <summary>
@@ -1270,28 +1270,28 @@ public class Sc_ManagerHome : MonoBehaviour
     public void BtnCharacter2()
     {
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        tpuzzleJoin.SetActive(value: false);
+        tpuzzleJoin.SetActive(false);
         if (menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite == spr_Character[0])
         {
             if (PlayerPrefs.GetString("MciGame") == "True")
             {
-                tpuzzleJoin.SetActive(value: true);
+                tpuzzleJoin.SetActive(true);
                 tpuzzleJoin.transform.GetChild(2).GetComponent<Text>().text = Fa.faConvert("لغو عضویت");
             }
             txsubject.text = Fa.faConvert("تغییر نام و آواتار");
             txsubject.fontSize = 30;
-            PanelAchivment.SetActive(value: false);
-            PanelGroup.SetActive(value: false);
-            PanelHome.SetActive(value: false);
-            PanelDirect.SetActive(value: false);
-            PanelJoinGroup.SetActive(value: false);
-            PanelHelp.SetActive(value: false);
-            PanelRecord.SetActive(value: false);
-            PanelScore.SetActive(value: false);
+            PanelAchivment.SetActive(false);
+            PanelGroup.SetActive(false);
+            PanelHome.SetActive(false);
+            PanelDirect.SetActive(false);
+            PanelJoinGroup.SetActive(false);
+            PanelHelp.SetActive(false);
+            PanelRecord.SetActive(false);
+            PanelScore.SetActive(false);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[1];
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(3.6f, 2.8f);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1.1f, 0.78f);
-            PanelCharacter.SetActive(value: true);
+            PanelCharacter.SetActive(true);
             GameObject.Find("Manager_Character").GetComponent<Sc_ManagerCharacter>().HideMesage();
             GameObject.Find("Manager_Character").GetComponent<Sc_ManagerCharacter>().Charater.GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
             ChangeMute();
@@ -1301,32 +1301,32 @@ public class Sc_ManagerHome : MonoBehaviour
             txsubject.text = Fa.faConvert("نمایش رکوردها");
             txsubject.fontSize = 30;
             rank.text = "";
-            backscoreme.SetActive(value: false);
-            medal.SetActive(value: false);
+            backscoreme.SetActive(false);
+            medal.SetActive(false);
             if (connect.active)
             {
                 connect.GetComponent<Sc_Connection>().Dot_Stop();
             }
-            connect.SetActive(value: false);
-            other_con.SetActive(value: true);
+            connect.SetActive(false);
+            other_con.SetActive(true);
             // The two tab colours are swapped, not set. Each swap flips which tab looks selected,
             // so an even number of swaps leaves the look unchanged.
             Color color = local.GetComponent<Image>().color;
             local.GetComponent<Image>().color = global.GetComponent<Image>().color;
             global.GetComponent<Image>().color = color;
             ShowScore_Local("Pic1");
-            gm_Other.SetActive(value: true);
-            PanelCharacter.SetActive(value: false);
-            PanelAchivment.SetActive(value: false);
-            menu1.SetActive(value: false);
-            menu2.SetActive(value: true);
+            gm_Other.SetActive(true);
+            PanelCharacter.SetActive(false);
+            PanelAchivment.SetActive(false);
+            menu1.SetActive(false);
+            menu2.SetActive(true);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
             menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
-            PanelRecord.SetActive(value: true);
+            PanelRecord.SetActive(true);
             ChangeMute();
         }
     }
@@ -1337,13 +1337,13 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.fontSize = 30;
         CheckMciShow();
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelHome.SetActive(value: false);
-        menu1.SetActive(value: false);
-        menu2.SetActive(value: true);
+        PanelHome.SetActive(false);
+        menu1.SetActive(false);
+        menu2.SetActive(true);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[1];
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(3.6f, 2.8f);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1.1f, 0.78f);
-        PanelAchivment.SetActive(value: true);
+        PanelAchivment.SetActive(true);
         GameObject.Find("Manager_Achivment").GetComponent<Sc_ManagerAchivment>().CheckOpenAchivment();
         ChangeMute();
     }
@@ -1354,28 +1354,28 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.fontSize = 30;
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
         rank.text = "";
-        backscoreme.SetActive(value: false);
-        medal.SetActive(value: false);
+        backscoreme.SetActive(false);
+        medal.SetActive(false);
         if (connect.active)
         {
             connect.GetComponent<Sc_Connection>().Dot_Stop();
         }
-        connect.SetActive(value: false);
-        other_con.SetActive(value: true);
+        connect.SetActive(false);
+        other_con.SetActive(true);
         // Swaps the tab colours and then shows the local table. ShowScore_Local swaps again only
         // when passed "local".
         Color color = local.GetComponent<Image>().color;
         local.GetComponent<Image>().color = global.GetComponent<Image>().color;
         global.GetComponent<Image>().color = color;
         ShowScore_Local("Pic1");
-        gm_Other.SetActive(value: true);
-        PanelHome.SetActive(value: false);
-        menu1.SetActive(value: false);
-        menu2.SetActive(value: true);
+        gm_Other.SetActive(true);
+        PanelHome.SetActive(false);
+        menu1.SetActive(false);
+        menu2.SetActive(true);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = spr_Character[0];
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector2(-4.96f, -4.96f);
         menu2.transform.GetChild(0).transform.GetChild(0).GetComponent<RectTransform>().transform.localScale = new Vector2(1f, 1f);
-        PanelRecord.SetActive(value: true);
+        PanelRecord.SetActive(true);
         ChangeMute();
     }
 
@@ -1388,7 +1388,7 @@ public class Sc_ManagerHome : MonoBehaviour
     public void ShowScore_Local(string pic)
     {
         backclk.GetComponent<RectTransform>().transform.localPosition = new Vector2(posclk[0], backclk.GetComponent<RectTransform>().transform.localPosition.y);
-        medal.SetActive(value: false);
+        medal.SetActive(false);
         if (connect.active)
         {
             connect.GetComponent<Sc_Connection>().Dot_Stop();
@@ -1397,23 +1397,23 @@ public class Sc_ManagerHome : MonoBehaviour
         // name-card children that only the online view uses are hidden.
         for (int i = 0; i < 10; i++)
         {
-            Record[i].SetActive(value: true);
-            Record[i].transform.GetChild(1).gameObject.SetActive(value: true);
+            Record[i].SetActive(true);
+            Record[i].transform.GetChild(1).gameObject.SetActive(true);
             if (i < 3)
             {
-                Record[i].transform.GetChild(8).gameObject.SetActive(value: false);
-                Record[i].transform.GetChild(7).gameObject.SetActive(value: false);
+                Record[i].transform.GetChild(8).gameObject.SetActive(false);
+                Record[i].transform.GetChild(7).gameObject.SetActive(false);
             }
             else
             {
-                Record[i].transform.GetChild(7).gameObject.SetActive(value: false);
-                Record[i].transform.GetChild(6).gameObject.SetActive(value: false);
+                Record[i].transform.GetChild(7).gameObject.SetActive(false);
+                Record[i].transform.GetChild(6).gameObject.SetActive(false);
             }
         }
-        other_con1.transform.GetChild(6).gameObject.SetActive(value: false);
+        other_con1.transform.GetChild(6).gameObject.SetActive(false);
         Record[0].transform.parent.transform.parent.gameObject.GetComponent<RectTransform>().localPosition = new Vector2(0f, -300f);
-        connect.SetActive(value: false);
-        other_con1.SetActive(value: true);
+        connect.SetActive(false);
+        other_con1.SetActive(true);
         rank.text = "";
         tx_name[5].text = "";
         tx_time[5].text = "";
@@ -1427,14 +1427,14 @@ public class Sc_ManagerHome : MonoBehaviour
             local.GetComponent<Image>().color = global.GetComponent<Image>().color;
             global.GetComponent<Image>().color = color;
         }
-        backscoreme.SetActive(value: false);
+        backscoreme.SetActive(false);
         pic = "Pic" + scrolmanag.GetComponent<Sc_ManagerScore1>().level;
-        Record[0].transform.GetChild(6).gameObject.SetActive(value: false);
-        Record[1].transform.GetChild(6).gameObject.SetActive(value: false);
-        Record[2].transform.GetChild(6).gameObject.SetActive(value: false);
+        Record[0].transform.GetChild(6).gameObject.SetActive(false);
+        Record[1].transform.GetChild(6).gameObject.SetActive(false);
+        Record[2].transform.GetChild(6).gameObject.SetActive(false);
         for (int j = 0; j < 10; j++)
         {
-            Record[j].transform.GetChild(0).gameObject.SetActive(value: false);
+            Record[j].transform.GetChild(0).gameObject.SetActive(false);
             int num = j + 1;
             Record[j].transform.GetChild(3).GetComponent<Text>().text = PlayerPrefs.GetString("Name");
             string key = "Score" + num + pic;
@@ -1462,18 +1462,18 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         if (PlayerPrefs.GetString("MciGame") == "False")
         {
-            PanelCharacter.transform.GetChild(8).gameObject.SetActive(value: false);
-            PanelRecord.transform.GetChild(9).gameObject.SetActive(value: false);
-            PanelAchivment.transform.GetChild(5).gameObject.SetActive(value: false);
-            PanelScore.transform.GetChild(1).GetChild(6).gameObject.SetActive(value: false);
-            Coin.SetActive(value: false);
+            PanelCharacter.transform.GetChild(8).gameObject.SetActive(false);
+            PanelRecord.transform.GetChild(9).gameObject.SetActive(false);
+            PanelAchivment.transform.GetChild(5).gameObject.SetActive(false);
+            PanelScore.transform.GetChild(1).GetChild(6).gameObject.SetActive(false);
+            Coin.SetActive(false);
             PanelNumber.transform.GetChild(7).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
-            PanelNumber.transform.GetChild(2).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(4).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(5).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(6).gameObject.SetActive(value: false);
-            PanelNumber.SetActive(value: true);
+            PanelNumber.transform.GetChild(2).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(4).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(5).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(6).gameObject.SetActive(false);
+            PanelNumber.SetActive(true);
         }
     }
 
@@ -1486,13 +1486,13 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         CheckMciShow();
         backclk.GetComponent<RectTransform>().transform.localPosition = new Vector2(posclk[1], backclk.GetComponent<RectTransform>().transform.localPosition.y);
-        other_con1.SetActive(value: false);
+        other_con1.SetActive(false);
         connect.GetComponent<Text>().text = "Connection...";
         for (int i = 0; i < 10; i++)
         {
-            Record[i].SetActive(value: false);
+            Record[i].SetActive(false);
         }
-        connect.SetActive(value: true);
+        connect.SetActive(true);
         connect.GetComponent<Sc_Connection>().Dot_Stop();
         connect.GetComponent<Sc_Connection>().Dot_Start();
         active = "week";
@@ -1509,13 +1509,13 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         CheckMciShow();
         backclk.GetComponent<RectTransform>().transform.localPosition = new Vector2(posclk[2], backclk.GetComponent<RectTransform>().transform.localPosition.y);
-        other_con1.SetActive(value: false);
+        other_con1.SetActive(false);
         connect.GetComponent<Text>().text = "Connection...";
         for (int i = 0; i < 10; i++)
         {
-            Record[i].SetActive(value: false);
+            Record[i].SetActive(false);
         }
-        connect.SetActive(value: true);
+        connect.SetActive(true);
         connect.GetComponent<Sc_Connection>().Dot_Stop();
         connect.GetComponent<Sc_Connection>().Dot_Start();
         active = "month";
@@ -1532,13 +1532,13 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         CheckMciShow();
         backclk.GetComponent<RectTransform>().transform.localPosition = new Vector2(posclk[3], backclk.GetComponent<RectTransform>().transform.localPosition.y);
-        other_con1.SetActive(value: false);
+        other_con1.SetActive(false);
         connect.GetComponent<Text>().text = "Connection...";
         for (int i = 0; i < 10; i++)
         {
-            Record[i].SetActive(value: false);
+            Record[i].SetActive(false);
         }
-        connect.SetActive(value: true);
+        connect.SetActive(true);
         connect.GetComponent<Sc_Connection>().Dot_Stop();
         connect.GetComponent<Sc_Connection>().Dot_Start();
         active = "global";
@@ -1620,41 +1620,41 @@ public class Sc_ManagerHome : MonoBehaviour
         if (active != "local")
         {
             connect.GetComponent<Sc_Connection>().Dot_Stop();
-            connect.SetActive(value: false);
+            connect.SetActive(false);
             for (int i = 0; i < 10; i++)
             {
-                Record[i].SetActive(value: true);
+                Record[i].SetActive(true);
                 // Child 1 is the placeholder for an empty slot. It is hidden here and shown again
                 // only for rows named "No Name".
-                Record[i].transform.GetChild(1).gameObject.SetActive(value: false);
+                Record[i].transform.GetChild(1).gameObject.SetActive(false);
                 // The first three rows have a different layout from rows 3 to 9. In rows 0 to 2
                 // the avatar is child 7 and the id holder is child 8. In the other rows the avatar
                 // is child 6 and the id holder is child 7. SentToServerIDUser reads the id back
                 // using the same split, so both places must change together.
                 if (i < 3)
                 {
-                    Record[i].transform.GetChild(7).gameObject.SetActive(value: true);
-                    Record[i].transform.GetChild(8).gameObject.SetActive(value: true);
+                    Record[i].transform.GetChild(7).gameObject.SetActive(true);
+                    Record[i].transform.GetChild(8).gameObject.SetActive(true);
                     // The avatar stays disabled until the row is known to hold a real name. This
                     // keeps "No Name" slots from showing an avatar.
                     Record[i].transform.GetChild(7).GetComponent<Image>().enabled = false;
                 }
                 else
                 {
-                    Record[i].transform.GetChild(6).gameObject.SetActive(value: true);
-                    Record[i].transform.GetChild(7).gameObject.SetActive(value: true);
+                    Record[i].transform.GetChild(6).gameObject.SetActive(true);
+                    Record[i].transform.GetChild(7).gameObject.SetActive(true);
                     Record[i].transform.GetChild(6).GetComponent<Image>().enabled = false;
                 }
             }
-            other_con1.SetActive(value: true);
+            other_con1.SetActive(true);
             int num = 0;
             Record[0].transform.parent.transform.parent.gameObject.GetComponent<RectTransform>().localPosition = new Vector2(0f, -300f);
-            Record[0].transform.GetChild(6).gameObject.SetActive(value: true);
-            Record[1].transform.GetChild(6).gameObject.SetActive(value: true);
-            Record[2].transform.GetChild(6).gameObject.SetActive(value: true);
+            Record[0].transform.GetChild(6).gameObject.SetActive(true);
+            Record[1].transform.GetChild(6).gameObject.SetActive(true);
+            Record[2].transform.GetChild(6).gameObject.SetActive(true);
             for (int j = 0; j < 10; j++)
             {
-                Record[j].transform.GetChild(0).gameObject.SetActive(value: false);
+                Record[j].transform.GetChild(0).gameObject.SetActive(false);
                 // Quotes are stripped from every entry because the list still carries the JSON
                 // string quotes.
                 Record[j].transform.GetChild(3).GetComponent<Text>().text = score[num].Replace("\"", "");
@@ -1673,8 +1673,8 @@ public class Sc_ManagerHome : MonoBehaviour
                     }
                     else
                     {
-                        Record[j].transform.GetChild(1).gameObject.SetActive(value: true);
-                        Record[j].transform.GetChild(8).gameObject.SetActive(value: false);
+                        Record[j].transform.GetChild(1).gameObject.SetActive(true);
+                        Record[j].transform.GetChild(8).gameObject.SetActive(false);
                     }
                     // The character index is parsed from the server entry and used directly as an
                     // index into Character. The sprite is assigned even for "No Name" rows, so
@@ -1689,8 +1689,8 @@ public class Sc_ManagerHome : MonoBehaviour
                     }
                     else
                     {
-                        Record[j].transform.GetChild(1).gameObject.SetActive(value: true);
-                        Record[j].transform.GetChild(7).gameObject.SetActive(value: false);
+                        Record[j].transform.GetChild(1).gameObject.SetActive(true);
+                        Record[j].transform.GetChild(7).gameObject.SetActive(false);
                     }
                     Record[j].transform.GetChild(6).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[num].Replace("\"", ""))];
                 }
@@ -1715,17 +1715,17 @@ public class Sc_ManagerHome : MonoBehaviour
             tx_name[5].text = "";
             tx_time[5].text = "";
             tx_move[5].text = "";
-            backscoreme.SetActive(value: false);
-            other_con1.transform.GetChild(6).gameObject.SetActive(value: false);
+            backscoreme.SetActive(false);
+            other_con1.transform.GetChild(6).gameObject.SetActive(false);
             // A rank of "1" to "10" means the player is already in the table, so only that row's
             // highlight (child 0) is turned on. Any other value, such as a rank beyond ten, opens
             // the separate "me" row below the table.
             switch (text)
             {
                 default:
-                    other_con1.transform.GetChild(6).gameObject.SetActive(value: true);
+                    other_con1.transform.GetChild(6).gameObject.SetActive(true);
                     other_con1.transform.GetChild(6).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
-                    backscoreme.SetActive(value: true);
+                    backscoreme.SetActive(true);
                     backscoreme.transform.GetComponent<RectTransform>().localPosition = new Vector2(0f, 3f);
                     // Ranks longer than three characters get a smaller font so they fit the badge.
                     // For example, "1234" is drawn at size 20 and "57" at size 30.
@@ -1796,34 +1796,34 @@ public class Sc_ManagerHome : MonoBehaviour
                         break;
                     }
                 case "1":
-                    Record[0].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[0].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "2":
-                    Record[1].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[1].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "3":
-                    Record[2].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[2].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "4":
-                    Record[3].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[3].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "5":
-                    Record[4].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[4].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "6":
-                    Record[5].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[5].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "7":
-                    Record[6].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[6].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "8":
-                    Record[7].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[7].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "9":
-                    Record[8].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[8].transform.GetChild(0).gameObject.SetActive(true);
                     break;
                 case "10":
-                    Record[9].transform.GetChild(0).gameObject.SetActive(value: true);
+                    Record[9].transform.GetChild(0).gameObject.SetActive(true);
                     break;
             }
         }
@@ -1871,34 +1871,34 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.text = "T Puzzle";
         txsubject.fontSize = 60;
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelCharacter.SetActive(value: false);
-        PanelRecord.SetActive(value: false);
-        PanelGroup.SetActive(value: false);
-        PanelScore.SetActive(value: false);
-        PanelHelp.SetActive(value: false);
-        PanelDirect.SetActive(value: false);
-        PanelAchivment.SetActive(value: false);
-        ScoreBtn.SetActive(value: true);
-        PanelHome.SetActive(value: true);
+        PanelCharacter.SetActive(false);
+        PanelRecord.SetActive(false);
+        PanelGroup.SetActive(false);
+        PanelScore.SetActive(false);
+        PanelHelp.SetActive(false);
+        PanelDirect.SetActive(false);
+        PanelAchivment.SetActive(false);
+        ScoreBtn.SetActive(true);
+        PanelHome.SetActive(true);
         CheckMci();
         CheckAchivment();
-        menu1.SetActive(value: true);
+        menu1.SetActive(true);
         GameObject.Find("PicGame").GetComponent<PicLoad>().CheckMute();
-        menu2.SetActive(value: false);
+        menu2.SetActive(false);
         Lev.GetComponent<RectTransform>().anchoredPosition = new Vector2(408f, 15f);
         ChangeImageUSer();
         ShowRateScore();
-        PanelJoinGroup.SetActive(value: true);
+        PanelJoinGroup.SetActive(true);
     }
 
     public void Btn_Group()
     {
-        PanelHome.SetActive(value: false);
-        tpuzzleJoin.SetActive(value: false);
-        PanelGroup.SetActive(value: true);
+        PanelHome.SetActive(false);
+        tpuzzleJoin.SetActive(false);
+        PanelGroup.SetActive(true);
         ChangeMute();
-        ScoreBtn.SetActive(value: false);
-        HomeBtn.SetActive(value: true);
+        ScoreBtn.SetActive(false);
+        HomeBtn.SetActive(true);
     }
 
     /// <summary>
@@ -1933,33 +1933,33 @@ public class Sc_ManagerHome : MonoBehaviour
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
         txsubject.text = textup;
         txsubject.fontSize = 30;
-        Coin.SetActive(value: true);
+        Coin.SetActive(true);
         if (PanelRecord.active)
         {
-            PanelRecord.transform.GetChild(9).gameObject.SetActive(value: true);
+            PanelRecord.transform.GetChild(9).gameObject.SetActive(true);
         }
         else if (PanelGroup.active)
         {
-            PanelGroup.transform.GetChild(6).gameObject.SetActive(value: true);
+            PanelGroup.transform.GetChild(6).gameObject.SetActive(true);
         }
         else if (PanelHome.active)
         {
             txsubject.fontSize = 60;
-            PanelHome.transform.GetChild(0).gameObject.SetActive(value: true);
+            PanelHome.transform.GetChild(0).gameObject.SetActive(true);
         }
         else if (PanelCharacter.active)
         {
-            PanelCharacter.transform.GetChild(8).gameObject.SetActive(value: true);
+            PanelCharacter.transform.GetChild(8).gameObject.SetActive(true);
         }
         else if (PanelAchivment.active)
         {
-            PanelAchivment.transform.GetChild(5).gameObject.SetActive(value: true);
+            PanelAchivment.transform.GetChild(5).gameObject.SetActive(true);
         }
         else
         {
-            PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(value: true);
+            PanelJoinGroup.transform.GetChild(6).gameObject.SetActive(true);
         }
-        PanelDataUser.SetActive(value: false);
+        PanelDataUser.SetActive(false);
     }
 
     /// <summary>
@@ -1973,8 +1973,8 @@ public class Sc_ManagerHome : MonoBehaviour
         // Btn_ExitPanelDataUser shows them again.
         if (PanelRecord.active)
         {
-            Coin.SetActive(value: false);
-            PanelRecord.transform.GetChild(9).gameObject.SetActive(value: false);
+            Coin.SetActive(false);
+            PanelRecord.transform.GetChild(9).gameObject.SetActive(false);
         }
         id = ((id >= 3) ? int.Parse(Record[id].transform.GetChild(7).transform.GetChild(0).GetComponent<Text>().text)
             : int.Parse(Record[id].transform.GetChild(8).transform.GetChild(0).GetComponent<Text>().text));
@@ -1997,7 +1997,7 @@ public class Sc_ManagerHome : MonoBehaviour
         PanelDataUser.transform.GetChild(2).transform.GetChild(0).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(scoreList[2].Replace("\"", ""))];
         PanelDataUser.transform.GetChild(4).GetComponent<Text>().text = scoreList[3].Replace("\"", "");
         PanelDataUser.transform.GetChild(6).GetComponent<Text>().text = scoreList[4].Replace("\"", "");
-        PanelDataUser.SetActive(value: true);
+        PanelDataUser.SetActive(true);
         ShowDataUserInScoreAchivment(int.Parse(scoreList[5].Replace("\"", "")), int.Parse(scoreList[6].Replace("\"", "")), int.Parse(scoreList[7].Replace("\"", "")), int.Parse(scoreList[8].Replace("\"", "")), int.Parse(scoreList[9].Replace("\"", "")), int.Parse(scoreList[10].Replace("\"", "")), int.Parse(scoreList[11].Replace("\"", "")), int.Parse(scoreList[12].Replace("\"", "")), int.Parse(scoreList[13].Replace("\"", "")));
     }
 
@@ -2078,38 +2078,38 @@ public class Sc_ManagerHome : MonoBehaviour
         PanelNumber.transform.GetChild(7).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
         if (PlayerPrefs.GetString("MciGame") == "False")
         {
-            PanelNumber.transform.GetChild(4).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(1).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(2).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(5).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(6).gameObject.SetActive(value: false);
-            PanelNumber.SetActive(value: true);
+            PanelNumber.transform.GetChild(4).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(1).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(2).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(5).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(6).gameObject.SetActive(false);
+            PanelNumber.SetActive(true);
         }
         else
         {
-            PanelNumber.transform.GetChild(4).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(1).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(2).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(5).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(6).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(8).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(9).gameObject.SetActive(value: false);
-            PanelNumber.SetActive(value: true);
+            PanelNumber.transform.GetChild(4).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(1).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(2).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(5).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(6).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(8).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(9).gameObject.SetActive(false);
+            PanelNumber.SetActive(true);
         }
     }
 
     public void JoinMci()
     {
-        PanelNumber.transform.GetChild(4).gameObject.SetActive(value: false);
-        PanelNumber.transform.GetChild(1).gameObject.SetActive(value: true);
+        PanelNumber.transform.GetChild(4).gameObject.SetActive(false);
+        PanelNumber.transform.GetChild(1).gameObject.SetActive(true);
     }
 
     public void goToMci()
     {
-        PanelNumber.transform.GetChild(5).gameObject.SetActive(value: false);
-        PanelNumber.transform.GetChild(1).gameObject.SetActive(value: true);
+        PanelNumber.transform.GetChild(5).gameObject.SetActive(false);
+        PanelNumber.transform.GetChild(1).gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -2123,18 +2123,18 @@ public class Sc_ManagerHome : MonoBehaviour
         {
             GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
             PanelNumber.transform.GetChild(1).transform.GetChild(2).GetComponent<Outline>().enabled = false;
-            PanelNumber.transform.GetChild(1).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: false);
+            PanelNumber.transform.GetChild(1).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(false);
             if (Application.internetReachability.ToString() == "NotReachable")
             {
                 ShowError(4, "");
                 return;
             }
-            PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
+            PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(true);
             PlayerPrefs.SetString("PhoneNum", value.text);
             Server.GetComponent<Sc_Server>().SendPhoneFentaza();
         }
@@ -2154,18 +2154,18 @@ public class Sc_ManagerHome : MonoBehaviour
         {
             GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
             PanelNumber.transform.GetChild(2).transform.GetChild(4).GetComponent<Outline>().enabled = false;
-            PanelNumber.transform.GetChild(2).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: false);
+            PanelNumber.transform.GetChild(2).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(false);
             if (Application.internetReachability.ToString() == "NotReachable")
             {
                 ShowError(5, "");
                 return;
             }
-            PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: true);
-            PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
+            PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(true);
+            PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(true);
             Server.GetComponent<Sc_Server>().SendCodeFentaza(int.Parse(value.text));
         }
         else
@@ -2184,54 +2184,54 @@ public class Sc_ManagerHome : MonoBehaviour
         switch (n)
         {
             case 1:
-                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(false);
                 break;
             case 2:
                 numberback = 1;
                 PanelNumber.transform.GetChild(3).transform.GetChild(2).GetComponent<Text>().text = Fa.faConvertLine(error);
-                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(false);
                 PanelNumber.transform.GetChild(1).transform.GetChild(2).GetComponent<Outline>().enabled = false;
                 break;
             case 3:
                 numberback = 2;
                 PanelNumber.transform.GetChild(3).transform.GetChild(2).GetComponent<Text>().text = Fa.faConvertLine(error);
-                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).gameObject.SetActive(true);
                 PanelNumber.transform.GetChild(2).transform.GetChild(4).GetComponent<Outline>().enabled = false;
                 break;
             case 4:
                 numberback = 1;
-                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(false);
                 PanelNumber.transform.GetChild(3).transform.GetChild(4).GetComponent<Text>().text = Fa.faConvertLine("ابتدا اتصال خود به اینترنت را بررسی کنید");
-                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).gameObject.SetActive(true);
                 PanelNumber.transform.GetChild(2).transform.GetChild(4).GetComponent<Outline>().enabled = false;
                 break;
             case 5:
                 numberback = 2;
-                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(value: false);
-                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(value: false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(0).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(1).gameObject.SetActive(false);
+                PanelNumber.transform.GetChild(3).transform.GetChild(2).gameObject.SetActive(false);
                 PanelNumber.transform.GetChild(3).transform.GetChild(4).GetComponent<Text>().text = Fa.faConvertLine("ابتدا اتصال خود به اینترنت را بررسی کنید");
-                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(value: true);
-                PanelNumber.transform.GetChild(3).gameObject.SetActive(value: true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(4).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).transform.GetChild(3).gameObject.SetActive(true);
+                PanelNumber.transform.GetChild(3).gameObject.SetActive(true);
                 PanelNumber.transform.GetChild(2).transform.GetChild(4).GetComponent<Outline>().enabled = false;
                 break;
         }
@@ -2245,14 +2245,14 @@ public class Sc_ManagerHome : MonoBehaviour
         if (numberback == 1)
         {
             GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(1).gameObject.SetActive(value: true);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(1).gameObject.SetActive(true);
         }
         else if (numberback == 2)
         {
             GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-            PanelNumber.transform.GetChild(3).gameObject.SetActive(value: false);
-            PanelNumber.transform.GetChild(2).gameObject.SetActive(value: true);
+            PanelNumber.transform.GetChild(3).gameObject.SetActive(false);
+            PanelNumber.transform.GetChild(2).gameObject.SetActive(true);
         }
     }
 
@@ -2261,16 +2261,16 @@ public class Sc_ManagerHome : MonoBehaviour
     /// </summary>
     public void ShowCode()
     {
-        PanelNumber.transform.GetChild(3).gameObject.SetActive(value: false);
-        PanelNumber.transform.GetChild(2).gameObject.SetActive(value: true);
+        PanelNumber.transform.GetChild(3).gameObject.SetActive(false);
+        PanelNumber.transform.GetChild(2).gameObject.SetActive(true);
         txnumber.text = PlayerPrefs.GetString("PhoneNum");
     }
 
     public void BackToPhone()
     {
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelNumber.transform.GetChild(2).gameObject.SetActive(value: false);
-        PanelNumber.transform.GetChild(1).gameObject.SetActive(value: true);
+        PanelNumber.transform.GetChild(2).gameObject.SetActive(false);
+        PanelNumber.transform.GetChild(1).gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -2292,13 +2292,13 @@ public class Sc_ManagerHome : MonoBehaviour
         ShowRateScore();
         CountNews();
         CheckAchivment();
-        Coin.SetActive(value: true);
-        btn_direct.SetActive(value: true);
-        PanelNumber.SetActive(value: false);
-        PanelCharacter.transform.GetChild(8).gameObject.SetActive(value: true);
-        PanelRecord.transform.GetChild(9).gameObject.SetActive(value: true);
-        PanelAchivment.transform.GetChild(5).gameObject.SetActive(value: true);
-        PanelScore.transform.GetChild(1).GetChild(6).gameObject.SetActive(value: true);
+        Coin.SetActive(true);
+        btn_direct.SetActive(true);
+        PanelNumber.SetActive(false);
+        PanelCharacter.transform.GetChild(8).gameObject.SetActive(true);
+        PanelRecord.transform.GetChild(9).gameObject.SetActive(true);
+        PanelAchivment.transform.GetChild(5).gameObject.SetActive(true);
+        PanelScore.transform.GetChild(1).GetChild(6).gameObject.SetActive(true);
     }
 
     /// <summary>
@@ -2309,7 +2309,7 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         if (PlayerPrefs.GetString("MciGame") == "True")
         {
-            tpuzzleJoin.SetActive(value: false);
+            tpuzzleJoin.SetActive(false);
             tpuzzleJoin.transform.GetChild(2).GetComponent<Text>().text = Fa.faConvert("لغو عضویت");
         }
     }
@@ -2319,18 +2319,18 @@ public class Sc_ManagerHome : MonoBehaviour
     /// </summary>
     public void ExitPanelNumber()
     {
-        Coin.SetActive(value: true);
-        PanelCharacter.transform.GetChild(8).gameObject.SetActive(value: true);
-        PanelRecord.transform.GetChild(9).gameObject.SetActive(value: true);
-        PanelAchivment.transform.GetChild(5).gameObject.SetActive(value: true);
-        PanelScore.transform.GetChild(1).GetChild(6).gameObject.SetActive(value: true);
+        Coin.SetActive(true);
+        PanelCharacter.transform.GetChild(8).gameObject.SetActive(true);
+        PanelRecord.transform.GetChild(9).gameObject.SetActive(true);
+        PanelAchivment.transform.GetChild(5).gameObject.SetActive(true);
+        PanelScore.transform.GetChild(1).GetChild(6).gameObject.SetActive(true);
         GameObject.Find("PicGame").GetComponent<PicLoad>().So_Btn();
-        PanelNumber.SetActive(value: false);
+        PanelNumber.SetActive(false);
     }
 
     public void JoinMatchModel()
     {
-        PanelMode.SetActive(value: false);
+        PanelMode.SetActive(false);
         JoinTPuzzle();
     }
 }
