@@ -317,7 +317,7 @@ public class Sc_ManagerHome : MonoBehaviour
         txsubject.text = PlayerPrefs.GetString("Name");
         txsubject.fontSize = 60;
         PanelDataUser.transform.GetChild(2).transform.GetChild(0).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
-        PanelDataUser.transform.GetChild(4).GetComponent<Text>().text = string.Concat(PlayerPrefs.GetInt("Score"));
+        PanelDataUser.transform.GetChild(4).GetComponent<Text>().text = PlayerPrefs.GetInt("Score").ToString();
         // A stored rank of 0 means unranked and is shown as "-".
         if (PlayerPrefs.GetInt("RankScore") == 0)
         {
@@ -325,17 +325,17 @@ public class Sc_ManagerHome : MonoBehaviour
         }
         else
         {
-            PanelDataUser.transform.GetChild(6).GetComponent<Text>().text = string.Concat(PlayerPrefs.GetInt("RankScore"));
+            PanelDataUser.transform.GetChild(6).GetComponent<Text>().text = PlayerPrefs.GetInt("RankScore").ToString();
         }
         // When ShowCountCoin is 0, the figure shown is AllCoin plus 30. For example, AllCoin 70 is
         // shown as 100.
         if (PlayerPrefs.GetInt("ShowCountCoin") == 0)
         {
-            PanelDataUser.transform.GetChild(9).GetComponent<Text>().text = string.Concat(PlayerPrefs.GetInt("AllCoin") + 30);
+            PanelDataUser.transform.GetChild(9).GetComponent<Text>().text = (PlayerPrefs.GetInt("AllCoin") + 30).ToString();
         }
         else
         {
-            PanelDataUser.transform.GetChild(9).GetComponent<Text>().text = string.Concat(PlayerPrefs.GetInt("ShowCountCoin"));
+            PanelDataUser.transform.GetChild(9).GetComponent<Text>().text = PlayerPrefs.GetInt("ShowCountCoin").ToString();
         }
         ShowAcBtnCoin();
         PanelDataUser.SetActive(true);
@@ -426,11 +426,11 @@ public class Sc_ManagerHome : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("Name"))
         {
-            int @int = PlayerPrefs.GetInt("CountNewsUser");
-            if (@int > 0)
+            int countNews = PlayerPrefs.GetInt("CountNewsUser");
+            if (countNews > 0)
             {
                 btn_direct.transform.GetChild(0).gameObject.SetActive(true);
-                btn_direct.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = string.Concat(@int);
+                btn_direct.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = countNews.ToString();
             }
             else
             {
@@ -460,14 +460,6 @@ public class Sc_ManagerHome : MonoBehaviour
         else if (PlayerPrefs.GetInt("AchivCount3") >= 5)
         {
             Achivment[0].GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[0];
-        }
-        int num = 0;
-        for (int i = 0; i < 15; i++)
-        {
-            if (PlayerPrefs.GetInt("AchivPic" + (i + 1)) == 1)
-            {
-                num++;
-            }
         }
         // The flags are only ever set to 1 here and never cleared. A badge earned at 5, 10 or 20
         // wins stays earned even if AchivWin later drops.
@@ -528,14 +520,14 @@ public class Sc_ManagerHome : MonoBehaviour
     /// </summary>
     private void ShowRateScore()
     {
-        txScoreUSer.text = string.Concat(PlayerPrefs.GetInt("Score"));
+        txScoreUSer.text = PlayerPrefs.GetInt("Score").ToString();
         if (PlayerPrefs.GetInt("RankScore") == 0)
         {
             txRateUSer.text = "-";
         }
         else
         {
-            txRateUSer.text = string.Concat(PlayerPrefs.GetInt("RankScore"));
+            txRateUSer.text = PlayerPrefs.GetInt("RankScore").ToString();
         }
     }
 
@@ -1435,20 +1427,20 @@ public class Sc_ManagerHome : MonoBehaviour
         for (int j = 0; j < 10; j++)
         {
             Record[j].transform.GetChild(0).gameObject.SetActive(false);
-            int num = j + 1;
+            int slot = j + 1;
             Record[j].transform.GetChild(3).GetComponent<Text>().text = PlayerPrefs.GetString("Name");
-            string key = "Score" + num + pic;
-            int num2 = PlayerPrefs.GetInt(key);
+            string key = "Score" + slot + pic;
+            int time = PlayerPrefs.GetInt(key);
             // A stored time of 0 means an empty slot and is shown as 00:00.
-            if (num2 == 0)
+            if (time == 0)
             {
                 Record[j].transform.GetChild(4).GetComponent<Text>().text = "00:00";
             }
             else
             {
-                Record[j].transform.GetChild(4).GetComponent<Text>().text = convertinttoTime(string.Concat(num2));
+                Record[j].transform.GetChild(4).GetComponent<Text>().text = convertinttoTime(time.ToString());
             }
-            key = "Move" + num + pic;
+            key = "Move" + slot + pic;
             Record[j].transform.GetChild(5).GetComponent<Text>().text = PlayerPrefs.GetInt(key).ToString();
         }
     }
@@ -1560,50 +1552,50 @@ public class Sc_ManagerHome : MonoBehaviour
     /// </summary>
     private string convertinttoTime(string s)
     {
-        int num = int.Parse(s);
-        string text = "";
-        if (num == 0)
+        int seconds = int.Parse(s);
+        string time = "";
+        if (seconds == 0)
         {
-            text = "00:00";
+            time = "00:00";
         }
-        else if (num < 10)
+        else if (seconds < 10)
         {
-            text = "00:0" + num;
+            time = "00:0" + seconds;
         }
-        else if (num < 60)
+        else if (seconds < 60)
         {
-            text = "00:" + num;
+            time = "00:" + seconds;
         }
-        else if (num > 59)
+        else if (seconds > 59)
         {
-            int num2 = num / 60;
-            int num3 = num % 60;
-            if (num2 < 10)
+            int minutes = seconds / 60;
+            int rest = seconds % 60;
+            if (minutes < 10)
             {
-                text = "0" + num2 + ":";
-                if (num3 < 10)
+                time = "0" + minutes + ":";
+                if (rest < 10)
                 {
-                    text = text + "0" + num3;
+                    time = time + "0" + rest;
                 }
                 else
                 {
-                    text += num3;
+                    time += rest;
                 }
             }
             else
             {
-                text = num2 + ":";
-                if (num3 < 10)
+                time = minutes + ":";
+                if (rest < 10)
                 {
-                    text = text + "0" + num3;
+                    time = time + "0" + rest;
                 }
                 else
                 {
-                    text += num3;
+                    time += rest;
                 }
             }
         }
-        return text;
+        return time;
     }
 
     /// <summary>
@@ -1647,7 +1639,7 @@ public class Sc_ManagerHome : MonoBehaviour
                 }
             }
             other_con1.SetActive(true);
-            int num = 0;
+            int index = 0;
             Record[0].transform.parent.transform.parent.gameObject.GetComponent<RectTransform>().localPosition = new Vector2(0f, -300f);
             Record[0].transform.GetChild(6).gameObject.SetActive(true);
             Record[1].transform.GetChild(6).gameObject.SetActive(true);
@@ -1657,14 +1649,14 @@ public class Sc_ManagerHome : MonoBehaviour
                 Record[j].transform.GetChild(0).gameObject.SetActive(false);
                 // Quotes are stripped from every entry because the list still carries the JSON
                 // string quotes.
-                Record[j].transform.GetChild(3).GetComponent<Text>().text = score[num].Replace("\"", "");
-                num++;
+                Record[j].transform.GetChild(3).GetComponent<Text>().text = score[index].Replace("\"", "");
+                index++;
                 // The time is sent in seconds and shown as mm:ss. For example, "75" is shown as
                 // 01:15.
-                Record[j].transform.GetChild(4).GetComponent<Text>().text = convertinttoTime(score[num].Replace("\"", ""));
-                num++;
-                Record[j].transform.GetChild(5).GetComponent<Text>().text = score[num].Replace("\"", "");
-                num++;
+                Record[j].transform.GetChild(4).GetComponent<Text>().text = convertinttoTime(score[index].Replace("\"", ""));
+                index++;
+                Record[j].transform.GetChild(5).GetComponent<Text>().text = score[index].Replace("\"", "");
+                index++;
                 if (j < 3)
                 {
                     if (Record[j].transform.GetChild(3).GetComponent<Text>().text != "No Name")
@@ -1679,7 +1671,7 @@ public class Sc_ManagerHome : MonoBehaviour
                     // The character index is parsed from the server entry and used directly as an
                     // index into Character. The sprite is assigned even for "No Name" rows, so
                     // that entry must always be a number in range.
-                    Record[j].transform.GetChild(7).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[num].Replace("\"", ""))];
+                    Record[j].transform.GetChild(7).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[index].Replace("\"", ""))];
                 }
                 else
                 {
@@ -1692,25 +1684,25 @@ public class Sc_ManagerHome : MonoBehaviour
                         Record[j].transform.GetChild(1).gameObject.SetActive(true);
                         Record[j].transform.GetChild(7).gameObject.SetActive(false);
                     }
-                    Record[j].transform.GetChild(6).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[num].Replace("\"", ""))];
+                    Record[j].transform.GetChild(6).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[index].Replace("\"", ""))];
                 }
-                // Skips the character entry so that num points at the user id.
-                num++;
+                // Skips the character entry so that index points at the user id.
+                index++;
                 if (j < 3)
                 {
                     // The user id is stored in the row's hidden text. SentToServerIDUser reads it
                     // back when the row is tapped.
-                    Record[j].transform.GetChild(8).transform.GetChild(0).GetComponent<Text>().text = score[num].Replace("\"", "");
+                    Record[j].transform.GetChild(8).transform.GetChild(0).GetComponent<Text>().text = score[index].Replace("\"", "");
                 }
                 else
                 {
-                    Record[j].transform.GetChild(7).transform.GetChild(0).GetComponent<Text>().text = score[num].Replace("\"", "");
+                    Record[j].transform.GetChild(7).transform.GetChild(0).GetComponent<Text>().text = score[index].Replace("\"", "");
                 }
-                // After this step num points at the next row's name. After row 9 it equals 50,
+                // After this step index points at the next row's name. After row 9 it equals 50,
                 // which is the player's rank entry.
-                num++;
+                index++;
             }
-            string text = score[num].Replace("\"", "");
+            string myRank = score[index].Replace("\"", "");
             rank.text = "";
             tx_name[5].text = "";
             tx_time[5].text = "";
@@ -1720,7 +1712,7 @@ public class Sc_ManagerHome : MonoBehaviour
             // A rank of "1" to "10" means the player is already in the table, so only that row's
             // highlight (child 0) is turned on. Any other value, such as a rank beyond ten, opens
             // the separate "me" row below the table.
-            switch (text)
+            switch (myRank)
             {
                 default:
                     other_con1.transform.GetChild(6).gameObject.SetActive(true);
@@ -1729,7 +1721,7 @@ public class Sc_ManagerHome : MonoBehaviour
                     backscoreme.transform.GetComponent<RectTransform>().localPosition = new Vector2(0f, 3f);
                     // Ranks longer than three characters get a smaller font so they fit the badge.
                     // For example, "1234" is drawn at size 20 and "57" at size 30.
-                    if (text.Length > 3)
+                    if (myRank.Length > 3)
                     {
                         rank.GetComponent<Text>().fontSize = 20;
                     }
@@ -1737,64 +1729,60 @@ public class Sc_ManagerHome : MonoBehaviour
                     {
                         rank.GetComponent<Text>().fontSize = 30;
                     }
-                    // num is still 50 here. After the rank, entries 51 and 52 are the player's
+                    // index is still 50 here. After the rank, entries 51 and 52 are the player's
                     // time in seconds and move count, so the list must hold 53 entries in this
                     // branch.
-                    rank.text = score[num].Replace("\"", "");
-                    num++;
+                    rank.text = score[index].Replace("\"", "");
+                    index++;
                     tx_name[5].text = PlayerPrefs.GetString("Name");
+                    // These lines repeat the seconds to mm:ss rule of convertinttoTime.
+                    int seconds = int.Parse(score[index].Replace("\"", ""));
+                    index++;
+                    string time = "";
+                    if (seconds == 0)
                     {
-                        // This block repeats the seconds to mm:ss rule of convertinttoTime.
-                        int num2 = int.Parse(score[num].Replace("\"", ""));
-                        num++;
-                        string text2 = "";
-                        if (num2 == 0)
+                        time = "00:00";
+                    }
+                    else if (seconds < 10)
+                    {
+                        time = "00:0" + seconds;
+                    }
+                    else if (seconds < 60)
+                    {
+                        time = "00:" + seconds;
+                    }
+                    else if (seconds > 59)
+                    {
+                        int minutes = seconds / 60;
+                        int rest = seconds % 60;
+                        if (minutes < 10)
                         {
-                            text2 = "00:00";
-                        }
-                        else if (num2 < 10)
-                        {
-                            text2 = "00:0" + num2;
-                        }
-                        else if (num2 < 60)
-                        {
-                            text2 = "00:" + num2;
-                        }
-                        else if (num2 > 59)
-                        {
-                            int num3 = num2 / 60;
-                            int num4 = num2 % 60;
-                            if (num3 < 10)
+                            time = "0" + minutes + ":";
+                            if (rest < 10)
                             {
-                                text2 = "0" + num3 + ":";
-                                if (num4 < 10)
-                                {
-                                    text2 = text2 + "0" + num4;
-                                }
-                                else
-                                {
-                                    text2 += num4;
-                                }
+                                time = time + "0" + rest;
                             }
                             else
                             {
-                                text2 = num3 + ":";
-                                if (num4 < 10)
-                                {
-                                    text2 = text2 + "0" + num4;
-                                }
-                                else
-                                {
-                                    text2 += num4;
-                                }
+                                time += rest;
                             }
                         }
-                        tx_time[5].text = text2;
-                        tx_move[5].text = score[num].Replace("\"", "");
-                        // The break ends the default case. The block above is only a scope and not
-                        // a separate case.
-                        break;
+                        else
+                        {
+                            time = minutes + ":";
+                            if (rest < 10)
+                            {
+                                time = time + "0" + rest;
+                            }
+                            else
+                            {
+                                time += rest;
+                            }
+                        }
                     }
+                    tx_time[5].text = time;
+                    tx_move[5].text = score[index].Replace("\"", "");
+                    break;
                 case "1":
                     Record[0].transform.GetChild(0).gameObject.SetActive(true);
                     break;
@@ -1905,7 +1893,7 @@ public class Sc_ManagerHome : MonoBehaviour
     /// Waits until the end of the frame so the field's text has been committed before it is tested.
     /// An empty name turns on the outline as a warning, and any text turns it off.
     /// </summary>
-    private System.Collections.IEnumerator dely()
+    private IEnumerator dely()
     {
         yield return new WaitForEndOfFrame();
         if (tx_username.text != "")
@@ -1976,8 +1964,8 @@ public class Sc_ManagerHome : MonoBehaviour
             Coin.SetActive(false);
             PanelRecord.transform.GetChild(9).gameObject.SetActive(false);
         }
-        id = ((id >= 3) ? int.Parse(Record[id].transform.GetChild(7).transform.GetChild(0).GetComponent<Text>().text)
-            : int.Parse(Record[id].transform.GetChild(8).transform.GetChild(0).GetComponent<Text>().text));
+        id = (id >= 3) ? int.Parse(Record[id].transform.GetChild(7).transform.GetChild(0).GetComponent<Text>().text)
+            : int.Parse(Record[id].transform.GetChild(8).transform.GetChild(0).GetComponent<Text>().text);
         Server.GetComponent<Sc_Server>().GetDataUSer(id);
     }
 
