@@ -189,37 +189,37 @@ public class Sc_GroupServer : MonoBehaviour
             JSONNode UserTime = main["your_id"];
             JSONNode TimeToEnd = main["time_to_end"];
             GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().ShowTimer(int.Parse(TimeToEnd));
-            List<string> test = new List<string>();
+            List<string> RankList = new List<string>();
             foreach (JSONNode item in RankArray)
             {
-                test.Add(item["id"].ToString());
-                test.Add(item["name"].ToString());
-                test.Add(item["avatar"].ToString());
+                RankList.Add(item["id"].ToString());
+                RankList.Add(item["name"].ToString());
+                RankList.Add(item["avatar"].ToString());
                 if (item["time"].ToString() == "")
                 {
-                    test.Add("0");
+                    RankList.Add("0");
                 }
                 else
                 {
-                    test.Add(item["time"].ToString());
+                    RankList.Add(item["time"].ToString());
                 }
                 if (item["move"].ToString() == "")
                 {
-                    test.Add("0");
+                    RankList.Add("0");
 
                 }
                 else
                 {
-                    test.Add(item["move"].ToString());
+                    RankList.Add(item["move"].ToString());
                 }
-                test.Add(item["totalTime"].ToString());
-                test.Add(item["totalMove"].ToString());
-                test.Add(item["total"].ToString());
+                RankList.Add(item["totalTime"].ToString());
+                RankList.Add(item["totalMove"].ToString());
+                RankList.Add(item["total"].ToString());
 
 
             }
 
-            GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().ShowRecord(test, int.Parse(UserTime));
+            GameObject.Find("Manager_Score").GetComponent<Sc_ManagerScore>().ShowRecord(RankList, int.Parse(UserTime));
         }
     }
 
@@ -265,15 +265,15 @@ public class Sc_GroupServer : MonoBehaviour
             print(w.text);
             JSONNode JoinArray = JSON.Parse(w.text);
             JSONNode GroupId = JoinArray["id"];
-            JSONArray test = JoinArray["pics"].AsArray;
+            JSONArray pics = JoinArray["pics"].AsArray;
             PlayerPrefs.SetInt("Groupid", int.Parse(GroupId));
             int n = 1;
-            foreach (JSONNode item in test)
+            foreach (JSONNode item in pics)
             {
                 if (item["id"].ToString() != "")
                 {
 
-                    PlayerPrefs.SetInt("GroupPic" + n, int.Parse((item["id"].ToString()).ToString().Replace("\"", "")));
+                    PlayerPrefs.SetInt("GroupPic" + n, int.Parse(item["id"].ToString().Replace("\"", "")));
                     n++;
                 }
             }
@@ -346,20 +346,20 @@ public class Sc_GroupServer : MonoBehaviour
         if (w.text != "" && w.text != " ")
         {
             JSONNode main = JSON.Parse(w.text);
-            JSONArray arraynode = main["rank"].AsArray;
+            JSONArray UserRank = main["rank"].AsArray;
             JSONArray RankArray = main["score"].AsArray;
-            string State_ = main["state"];
-            if (State_ == "EndTime" || State_ == " EndTime")
+            string state = main["state"];
+            if (state == "EndTime" || state == " EndTime")
             {
                 PlayerPrefs.SetString("StateGroup", "EndTime");
-                JSONArray pic_ = main["pic"].AsArray;
+                JSONArray pics = main["pic"].AsArray;
                 int n = 1;
 
-                foreach (JSONNode item in pic_)
+                foreach (JSONNode item in pics)
                 {
                     if (item["id"].ToString() != "")
                     {
-                        PlayerPrefs.SetInt("GroupPic" + n, int.Parse((item["id"].ToString()).ToString().Replace("\"", "")));
+                        PlayerPrefs.SetInt("GroupPic" + n, int.Parse(item["id"].ToString().Replace("\"", "")));
                         n++;
                     }
                 }
@@ -367,17 +367,17 @@ public class Sc_GroupServer : MonoBehaviour
             }
             else
             {
-                if (State_ == "Game" || State_ == " Game")
+                if (state == "Game" || state == " Game")
                 {
                     PlayerPrefs.SetString("StateGroup", "StartMatch");
-                    JSONArray pic_ = main["pic"].AsArray;
+                    JSONArray pics = main["pic"].AsArray;
                     int n = 1;
 
-                    foreach (JSONNode item in pic_)
+                    foreach (JSONNode item in pics)
                     {
                         if (item["id"].ToString() != "")
                         {
-                            PlayerPrefs.SetInt("GroupPic" + n, int.Parse((item["id"].ToString()).ToString().Replace("\"", "")));
+                            PlayerPrefs.SetInt("GroupPic" + n, int.Parse(item["id"].ToString().Replace("\"", "")));
                             n++;
                         }
                     }
@@ -392,76 +392,76 @@ public class Sc_GroupServer : MonoBehaviour
                 RankList.Add(item["name"].ToString());
                 RankList.Add(item["score"].ToString());
                 RankList.Add(item["num_ch"].ToString());
-                JSONNode main_3 = JSON.Parse(item["ac"]);
-                if (main_3 != null)
+                JSONNode ac = JSON.Parse(item["ac"]);
+                if (ac != null)
                 {
-                    if (main_3["ac1"] != null)
+                    if (ac["ac1"] != null)
                     {
-                        RankList.Add(main_3["ac1"].ToString());
+                        RankList.Add(ac["ac1"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac2"] != null)
+                    if (ac["ac2"] != null)
                     {
-                        RankList.Add(main_3["ac2"].ToString());
+                        RankList.Add(ac["ac2"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac3"] != null)
+                    if (ac["ac3"] != null)
                     {
-                        RankList.Add(main_3["ac3"].ToString());
+                        RankList.Add(ac["ac3"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac4"] != null)
+                    if (ac["ac4"] != null)
                     {
-                        RankList.Add(main_3["ac4"].ToString());
+                        RankList.Add(ac["ac4"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac5"] != null)
+                    if (ac["ac5"] != null)
                     {
-                        RankList.Add(main_3["ac5"].ToString());
+                        RankList.Add(ac["ac5"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac6"] != null)
+                    if (ac["ac6"] != null)
                     {
-                        RankList.Add(main_3["ac6"].ToString());
+                        RankList.Add(ac["ac6"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac7"] != null)
+                    if (ac["ac7"] != null)
                     {
-                        RankList.Add(main_3["ac7"].ToString());
+                        RankList.Add(ac["ac7"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac8"] != null)
+                    if (ac["ac8"] != null)
                     {
-                        RankList.Add(main_3["ac8"].ToString());
+                        RankList.Add(ac["ac8"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac9"] != null)
+                    if (ac["ac9"] != null)
                     {
-                        RankList.Add(main_3["ac9"].ToString());
+                        RankList.Add(ac["ac9"].ToString());
                     }
                     else
                     {
@@ -504,15 +504,15 @@ public class Sc_GroupServer : MonoBehaviour
                 }
 
             }
-            if (arraynode.Count != 0)
+            if (UserRank.Count != 0)
             {
-                foreach (JSONNode item in arraynode)
+                foreach (JSONNode item in UserRank)
                 {
                     RankList.Add(item["rate"].ToString());
-                    PlayerPrefs.SetInt("Score", int.Parse((item["score"].ToString()).ToString().Replace("\"", "")));
+                    PlayerPrefs.SetInt("Score", int.Parse(item["score"].ToString().Replace("\"", "")));
                     PlayerPrefs.SetInt("RankScore", int.Parse(item["rate"]));
-                    PlayerPrefs.SetInt("CountCoin", int.Parse((item["coin"].ToString()).ToString().Replace("\"", "")));
-                    PlayerPrefs.SetInt("ShowCountCoin",int.Parse((item["countcoin"].ToString()).ToString().Replace("\"", "")));
+                    PlayerPrefs.SetInt("CountCoin", int.Parse(item["coin"].ToString().Replace("\"", "")));
+                    PlayerPrefs.SetInt("ShowCountCoin",int.Parse(item["countcoin"].ToString().Replace("\"", "")));
                     RankList.Add(item["score"].ToString());
                     RankList.Add(item["countcoin"].ToString());
                     GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().ShowCoin();
@@ -564,19 +564,19 @@ public class Sc_GroupServer : MonoBehaviour
         if (w.text != "" && w.text != " ")
         {
             JSONNode main = JSON.Parse(w.text);
-            JSONArray arraynode = main["rank"].AsArray;
+            JSONArray UserRank = main["rank"].AsArray;
             JSONArray RankArray = main["score"].AsArray;
-            string State_ = main["state"];
-            print(State_ + " STATE");
+            string state = main["state"];
+            print(state + " STATE");
             if (PlayerPrefs.GetString("StateGroup") != "No")
             {
-                if (State_ == "EndTime")
+                if (state == "EndTime")
                 {
                     PlayerPrefs.SetString("StateGroup", "EndTime");
                 }
                 else
                 {
-                    if (State_ == "Game")
+                    if (state == "Game")
                     {
                         PlayerPrefs.SetString("StateGroup", "StartMatch");
                     }
@@ -590,76 +590,76 @@ public class Sc_GroupServer : MonoBehaviour
                 RankList.Add(item["name"].ToString());
                 RankList.Add(item["score"].ToString());
                 RankList.Add(item["num_ch"].ToString());
-                JSONNode main_3 = JSON.Parse(item["ac"]);
-                if (main_3 != null)
+                JSONNode ac = JSON.Parse(item["ac"]);
+                if (ac != null)
                 {
-                    if (main_3["ac1"] != null)
+                    if (ac["ac1"] != null)
                     {
-                        RankList.Add(main_3["ac1"].ToString());
+                        RankList.Add(ac["ac1"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac2"] != null)
+                    if (ac["ac2"] != null)
                     {
-                        RankList.Add(main_3["ac2"].ToString());
+                        RankList.Add(ac["ac2"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac3"] != null)
+                    if (ac["ac3"] != null)
                     {
-                        RankList.Add(main_3["ac3"].ToString());
+                        RankList.Add(ac["ac3"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac4"] != null)
+                    if (ac["ac4"] != null)
                     {
-                        RankList.Add(main_3["ac4"].ToString());
+                        RankList.Add(ac["ac4"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac5"] != null)
+                    if (ac["ac5"] != null)
                     {
-                        RankList.Add(main_3["ac5"].ToString());
+                        RankList.Add(ac["ac5"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac6"] != null)
+                    if (ac["ac6"] != null)
                     {
-                        RankList.Add(main_3["ac6"].ToString());
+                        RankList.Add(ac["ac6"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac7"] != null)
+                    if (ac["ac7"] != null)
                     {
-                        RankList.Add(main_3["ac7"].ToString());
+                        RankList.Add(ac["ac7"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac8"] != null)
+                    if (ac["ac8"] != null)
                     {
-                        RankList.Add(main_3["ac8"].ToString());
+                        RankList.Add(ac["ac8"].ToString());
                     }
                     else
                     {
                         RankList.Add("-1");
                     }
-                    if (main_3["ac9"] != null)
+                    if (ac["ac9"] != null)
                     {
-                        RankList.Add(main_3["ac9"].ToString());
+                        RankList.Add(ac["ac9"].ToString());
                     }
                     else
                     {
@@ -702,9 +702,9 @@ public class Sc_GroupServer : MonoBehaviour
                 }
 
             }
-            if (arraynode.Count != 0)
+            if (UserRank.Count != 0)
             {
-                foreach (JSONNode item in arraynode)
+                foreach (JSONNode item in UserRank)
                 {
                     RankList.Add(item["rate"].ToString());
                     RankList.Add(item["score"].ToString());
