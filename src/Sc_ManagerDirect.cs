@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Collections;
 using System.Collections.Generic;
 /// <summary>
 /// Message centre: fills pre-built news buttons under PanleBtn from server data, marks read ones,
@@ -24,21 +23,21 @@ public class Sc_ManagerDirect : MonoBehaviour {
         GameObject.Find("Server").GetComponent<Sc_Server>().GetNews();
         
     }
-    public void ShowNews(List<string> scoreList, List<string> scoreListuser)
+    public void ShowNews(List<string> newsList, List<string> readList)
     {
         connect.GetComponent<Sc_Connection>().Dot_Stop();
         connect.SetActive(false);
         int count = 0;
         bool check_read = false;//this value is true when the user read the message before
-        // scoreList is flat, three strings per item: id, subject, third text; item i/3 fills child
+        // newsList is flat, three strings per item: id, subject, third text; item i/3 fills child
         // i/3 of PanleBtn, so PanleBtn needs at least that many children.
-        for (int i = 0; i < scoreList.Count; i += 3)
+        for (int i = 0; i < newsList.Count; i += 3)
         {
-            // An item counts as read if its id appears anywhere in scoreListuser; both sides are
+            // An item counts as read if its id appears anywhere in readList; both sides are
             // parsed as int, so a non-numeric entry throws.
-            for (int j = 0; j < scoreListuser.Count; j++)
+            for (int j = 0; j < readList.Count; j++)
             {
-                if (int.Parse(scoreListuser[j]) == int.Parse(scoreList[i].Replace("\"", "")))
+                if (int.Parse(readList[j]) == int.Parse(newsList[i].Replace("\"", "")))
                 {
                     check_read = true;
                 }
@@ -53,9 +52,9 @@ public class Sc_ManagerDirect : MonoBehaviour {
             {
                 PanleBtn.transform.GetChild(count).GetComponent<Image>().sprite = spr[0];// the text wasn't read
             }
-            PanleBtn.transform.GetChild(count).transform.GetChild(0).GetComponent<Text>().text = scoreList[i].Replace("\"", "");
-            PanleBtn.transform.GetChild(count).transform.GetChild(1).GetComponent<Text>().text = Fa.faConvert(scoreList[i + 1].Replace("\"", ""));
-            PanleBtn.transform.GetChild(count).transform.GetChild(4).GetComponent<Text>().text = scoreList[i + 2].Replace("\"", "");
+            PanleBtn.transform.GetChild(count).transform.GetChild(0).GetComponent<Text>().text = newsList[i].Replace("\"", "");
+            PanleBtn.transform.GetChild(count).transform.GetChild(1).GetComponent<Text>().text = Fa.faConvert(newsList[i + 1].Replace("\"", ""));
+            PanleBtn.transform.GetChild(count).transform.GetChild(4).GetComponent<Text>().text = newsList[i + 2].Replace("\"", "");
             PanleBtn.transform.GetChild(count).transform.GetChild(3).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[PlayerPrefs.GetInt("Character")];
             PanleBtn.transform.GetChild(count).gameObject.SetActive(true);
             count++;

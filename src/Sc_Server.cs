@@ -26,7 +26,7 @@ public class Sc_Server : MonoBehaviour {
         }
         else
         {
-            internet = true; ;
+            internet = true;
         }
     }
     void Update()
@@ -281,25 +281,25 @@ public class Sc_Server : MonoBehaviour {
         WWW www = new WWW(pathserver + "getpicrecord" + week + "&phone=" + PlayerPrefs.GetString("PhoneNum") + "&pic=" + pic);
         yield return www;
         print(www.text + Time.time);
-        List<string> fullname = new List<string>();
+        List<string> scoreList = new List<string>();
 
 
 
         if (www.text != "" && www.text != " ")
         {
-            var getname = JSON.Parse(www.text);
-            JSONArray arr_week = getname["rank"].AsArray;
-            JSONArray arr_top = getname["score"].AsArray;
+            var data = JSON.Parse(www.text);
+            JSONArray arr_rank = data["rank"].AsArray;
+            JSONArray arr_top = data["score"].AsArray;
 
             print(arr_top.Count);
             if (arr_top.Count > 9){
                 foreach (JSONNode x in arr_top)
                 {
-                    fullname.Add(x["name"].ToString());
-                    fullname.Add(x["score"].ToString());
-                    fullname.Add(x["move"].ToString());
-                    fullname.Add(x["num_ch"].ToString());
-                    fullname.Add(x["id"].ToString());
+                    scoreList.Add(x["name"].ToString());
+                    scoreList.Add(x["score"].ToString());
+                    scoreList.Add(x["move"].ToString());
+                    scoreList.Add(x["num_ch"].ToString());
+                    scoreList.Add(x["id"].ToString());
                     print(x["name"] + "- " + x["score"].AsInt + "- "+ x["move"].AsInt + "- " + x["num_ch"].AsInt + "- " + x["id"].AsInt);
                 }
             }
@@ -307,36 +307,36 @@ public class Sc_Server : MonoBehaviour {
             {
                 foreach (JSONNode x in arr_top)
                 {
-                    fullname.Add(x["name"].ToString());
-                    fullname.Add(x["score"].ToString());
-                    fullname.Add(x["move"].ToString());
-                    fullname.Add(x["num_ch"].ToString());
-                    fullname.Add(x["id"].ToString());
+                    scoreList.Add(x["name"].ToString());
+                    scoreList.Add(x["score"].ToString());
+                    scoreList.Add(x["move"].ToString());
+                    scoreList.Add(x["num_ch"].ToString());
+                    scoreList.Add(x["id"].ToString());
                     print(x["name"] + "- " + x["score"].AsInt + "- " + x["move"].AsInt + "- " + x["num_ch"].AsInt + "- " + x["id"].AsInt);
                 }
                 for (int l = 0; l < 10 - arr_top.Count; l++)
                 {
-                    fullname.Add("No Name");
-                    fullname.Add("0");
-                    fullname.Add("0");
-                    fullname.Add("0");
-                    fullname.Add("0");
+                    scoreList.Add("No Name");
+                    scoreList.Add("0");
+                    scoreList.Add("0");
+                    scoreList.Add("0");
+                    scoreList.Add("0");
                 }
 
             }
-            PlayerPrefs.SetInt("ScoreGPic" + pic, int.Parse(fullname[1].Replace("\"", "")));
-            PlayerPrefs.SetInt("MoveGPic" + pic, int.Parse(fullname[2].Replace("\"", "")));
+            PlayerPrefs.SetInt("ScoreGPic" + pic, int.Parse(scoreList[1].Replace("\"", "")));
+            PlayerPrefs.SetInt("MoveGPic" + pic, int.Parse(scoreList[2].Replace("\"", "")));
             
-            print(arr_week.Count);
-            if (arr_week.Count != 0)
+            print(arr_rank.Count);
+            if (arr_rank.Count != 0)
             {
-                foreach (JSONNode x in arr_week)
+                foreach (JSONNode x in arr_rank)
                 {
-                    fullname.Add(x["rate"].ToString());
-                    fullname.Add(x["score"].ToString());
-                    fullname.Add(x["move"].ToString());
-                    fullname.Add(x["num_ch"].ToString());
-                    fullname.Add(x["id"].ToString());
+                    scoreList.Add(x["rate"].ToString());
+                    scoreList.Add(x["score"].ToString());
+                    scoreList.Add(x["move"].ToString());
+                    scoreList.Add(x["num_ch"].ToString());
+                    scoreList.Add(x["id"].ToString());
                     print("ooooooo");
                     print("rand:" + x["rate"]);
                     print(x["score"]);
@@ -346,14 +346,14 @@ public class Sc_Server : MonoBehaviour {
             }
             else
             {
-                fullname.Add("-");
-                fullname.Add("0");
-                fullname.Add("0");
-                fullname.Add("0");
-                fullname.Add("0");
+                scoreList.Add("-");
+                scoreList.Add("0");
+                scoreList.Add("0");
+                scoreList.Add("0");
+                scoreList.Add("0");
             }
             
-            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().ShowScore(fullname);
+            GameObject.Find("Manager Home").GetComponent<Sc_ManagerHome>().ShowScore(scoreList);
           
         }
         else
@@ -381,8 +381,8 @@ public class Sc_Server : MonoBehaviour {
         print(www.text + Time.time);
         if (www.text != "" && www.text != " " )
         {
-            var getname = JSON.Parse(www.text);
-            JSONArray arr = getname["score"].AsArray;
+            var data = JSON.Parse(www.text);
+            JSONArray arr = data["score"].AsArray;
             foreach (JSONNode x in arr)
             {
                 PlayerPrefs.SetInt("ScoreGPic" + pic, int.Parse(x["score"].ToString().Replace("\"", "")));
@@ -596,56 +596,56 @@ public class Sc_Server : MonoBehaviour {
 
         yield return www;
         print(www.text+ Time.time);
-        List<string> fullname = new List<string>();
-        List<string> fullnameuser = new List<string>();
+        List<string> newsList = new List<string>();
+        List<string> readList = new List<string>();
 
         if (www.text != "" && www.text != " ")
         {
             print("start");
-            var getname = JSON.Parse(www.text);
-            foreach (JSONNode x in getname["news"].AsArray)
+            var data = JSON.Parse(www.text);
+            foreach (JSONNode x in data["news"].AsArray)
             {
                 print("id:" +x["id"]);
                 print("title:" + x["title"]);
            
                 if (x["id"] != null)
                 {
-                    fullname.Add(x["id"].ToString());
+                    newsList.Add(x["id"].ToString());
                 }
                 else
                 {
-                    fullname.Add("No ID");
+                    newsList.Add("No ID");
                 }
                 if (x["title"] != null)
                 {
-                    fullname.Add(x["title"].ToString());
+                    newsList.Add(x["title"].ToString());
                 }
                 else
                 {
-                    fullname.Add("No title!");
+                    newsList.Add("No title!");
                 }
 
                 if (x["date"] != null)
                 {
-                    fullname.Add(x["date"].ToString());
+                    newsList.Add(x["date"].ToString());
                 }
                 else
                 {
-                    fullname.Add("No date!");
+                    newsList.Add("No date!");
                 }
 
                 print(x["id"] + " - " + x["title"].AsInt + " - " + x["date"].AsInt );
             }
-            foreach (JSONNode x in getname["user"].AsArray)
+            foreach (JSONNode x in data["user"].AsArray)
             {
                 print("id:" + x["id"]);
                 if (x["id"] != null)
                 {
-                    fullnameuser.Add(x["id"].ToString().Replace("\"" , ""));
+                    readList.Add(x["id"].ToString().Replace("\"" , ""));
                 }
                 else
                 {
-                    fullnameuser.Add("0");
+                    readList.Add("0");
 
                 }
                 
@@ -654,7 +654,7 @@ public class Sc_Server : MonoBehaviour {
                 
               
             }     
-            GameObject.Find("ManagerDirect").GetComponent<Sc_ManagerDirect>().ShowNews(fullname,fullnameuser);
+            GameObject.Find("ManagerDirect").GetComponent<Sc_ManagerDirect>().ShowNews(newsList,readList);
         }
     }
 
@@ -675,7 +675,6 @@ public class Sc_Server : MonoBehaviour {
 
         yield return www;
         print(www.text + Time.time);
-        List<string> img = new List<string>();
         if (www.text != "" && www.text != " ")
         {
 
@@ -699,7 +698,6 @@ public class Sc_Server : MonoBehaviour {
         WWW www = new WWW(pathserver + "getcountnews" + "&phone=" + PlayerPrefs.GetString("PhoneNum"));
 
         yield return www;
-        List<string> fullname = new List<string>();
 
         if (www.text != "" && www.text != " ")
         {
