@@ -66,10 +66,10 @@ public class Sc_ManagerScore : MonoBehaviour
     {
         connect.GetComponent<Sc_Connection>().Dot_Stop();
         connect.SetActive(false);
-        int num = 0;
+        int index = 0;
         for (int i = 0; i < 10; i++)
         {
-            if (score[num].Replace("\"", "") == "No Name")
+            if (score[index].Replace("\"", "") == "No Name")
             {
                 panelname.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = "";
                 panelname.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = "";
@@ -77,14 +77,14 @@ public class Sc_ManagerScore : MonoBehaviour
             }
             else
             {
-                panelname.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = score[num].Replace("\"", "");
-                panelname.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = score[num + 1].Replace("\"", "");
-                panelname.transform.GetChild(i).GetChild(4).GetComponent<Text>().text = score[num + 12].Replace("\"", "");
+                panelname.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = score[index].Replace("\"", "");
+                panelname.transform.GetChild(i).GetChild(1).GetComponent<Text>().text = score[index + 1].Replace("\"", "");
+                panelname.transform.GetChild(i).GetChild(4).GetComponent<Text>().text = score[index + 12].Replace("\"", "");
             }
-            if (int.Parse(score[num + 2].Replace("\"", "")) >= 0)
+            if (int.Parse(score[index + 2].Replace("\"", "")) >= 0)
             {
                 panelname.transform.GetChild(i).GetChild(2).GetComponent<Image>().enabled = true;
-                panelname.transform.GetChild(i).GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[num + 2].Replace("\"", ""))];
+                panelname.transform.GetChild(i).GetChild(2).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Character[int.Parse(score[index + 2].Replace("\"", ""))];
             }
             else
             {
@@ -93,8 +93,8 @@ public class Sc_ManagerScore : MonoBehaviour
             for (int j = 0; j < 9; j++)
             {
                 // Badge j is unlocked with sprite j % 3 and locked with 3 + j % 3, as in the profile grid.
-                panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().enabled = score[num].Replace("\"", "") != "No Name";
-                if (score[num + 3 + j].Replace("\"", "") == "1")
+                panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().enabled = score[index].Replace("\"", "") != "No Name";
+                if (score[index + 3 + j].Replace("\"", "") == "1")
                 {
                     panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[j % 3];
                 }
@@ -103,10 +103,10 @@ public class Sc_ManagerScore : MonoBehaviour
                     panelname.transform.GetChild(i).GetChild(3).GetChild(j).GetComponent<Image>().sprite = GameObject.Find("PicGame").GetComponent<PicLoad>().Achivment[3 + j % 3];
                 }
             }
-            num += 13;
+            index += 13;
         }
-        panelname.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = score[num].Replace("\"", "");
-        panelname.transform.GetChild(10).GetChild(1).GetComponent<Text>().text = score[num + 1].Replace("\"", "");
+        panelname.transform.GetChild(10).GetChild(0).GetComponent<Text>().text = score[index].Replace("\"", "");
+        panelname.transform.GetChild(10).GetChild(1).GetComponent<Text>().text = score[index + 1].Replace("\"", "");
         panelname.SetActive(true);
     }
 
