@@ -1735,52 +1735,8 @@ public class Sc_ManagerHome : MonoBehaviour
                     rank.text = score[index].Replace("\"", "");
                     index++;
                     tx_name[5].text = PlayerPrefs.GetString("Name");
-                    // These lines repeat the seconds to mm:ss rule of convertinttoTime.
-                    int seconds = int.Parse(score[index].Replace("\"", ""));
+                    tx_time[5].text = convertinttoTime(score[index].Replace("\"", ""));
                     index++;
-                    string time = "";
-                    if (seconds == 0)
-                    {
-                        time = "00:00";
-                    }
-                    else if (seconds < 10)
-                    {
-                        time = "00:0" + seconds;
-                    }
-                    else if (seconds < 60)
-                    {
-                        time = "00:" + seconds;
-                    }
-                    else if (seconds > 59)
-                    {
-                        int minutes = seconds / 60;
-                        int rest = seconds % 60;
-                        if (minutes < 10)
-                        {
-                            time = "0" + minutes + ":";
-                            if (rest < 10)
-                            {
-                                time = time + "0" + rest;
-                            }
-                            else
-                            {
-                                time += rest;
-                            }
-                        }
-                        else
-                        {
-                            time = minutes + ":";
-                            if (rest < 10)
-                            {
-                                time = time + "0" + rest;
-                            }
-                            else
-                            {
-                                time += rest;
-                            }
-                        }
-                    }
-                    tx_time[5].text = time;
                     tx_move[5].text = score[index].Replace("\"", "");
                     break;
                 case "1":
